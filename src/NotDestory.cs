@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NotDestory : MonoBehaviour {
+
+	void Awake () {
+		DontDestroyOnLoad(gameObject);
+	}
+}
