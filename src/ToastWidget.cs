@@ -54,7 +54,7 @@ public class ToastWidget : AbstractWidget
     /// Only one loading indicator is tracked in gos. A second call overwrites the reference, and
     /// HideLoading then destroys only the newest one.
     /// </summary>
-    public static void ToastLoading(GameObject parentPanel)
+    public static void ToastLoading(GameObject parentPanel = null)
     {
         GameObject obj2 = (GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/Loaddata"));
         if (null == parentPanel)

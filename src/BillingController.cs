@@ -1,0 +1,7 @@
+public class BillingController
+{
+    public enum SIM_TYPE
+    {
+        WOJINGDONG,
+    }
+}

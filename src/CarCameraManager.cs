@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CarCameraManager : MonoBehaviour
+{
+	public void OnHeroNitroFired(bool fired)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnvCameraManager : MonoBehaviour
+{
+	public Camera GetCurrentCamera()
+	{
+		return null;
+	}
+}

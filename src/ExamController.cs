@@ -1,0 +1,6 @@
+/// <summary>
+/// Controller of ExamView.
+/// </summary>
+public class ExamController : AbstractController
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LanguageConstant
+{
+    public const SystemLanguage ChineseType = SystemLanguage.Chinese;
+}

@@ -1,0 +1,9 @@
+public class LevelMgr
+{
+	public enum EndStatus
+	{
+		Finish,
+		TimeOut,
+		Dead,
+	}
+}

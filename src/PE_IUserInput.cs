@@ -1,0 +1,6 @@
+/// <summary>
+/// Player input (screen or sensor) read by a driver.
+/// </summary>
+public interface PE_IUserInput
+{
+}

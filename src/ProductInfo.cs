@@ -1,0 +1,7 @@
+/// <summary>
+/// A store product, with its price as the store words it.
+/// </summary>
+public class ProductInfo
+{
+    public string PriceWord { get; set; }
+}

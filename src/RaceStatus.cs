@@ -1,0 +1,5 @@
+public enum RaceStatus
+{
+	None,
+	Racing,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RaceUIBase : MonoBehaviour
+{
+	public enum InputMode
+	{
+		ScreenMode,
+		SensorMode,
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves a panel between its place and other places; Pos is its local position.
+/// </summary>
+public class SwitchWidget : AbstractWidget
+{
+    // How far the panel moves when it switches out.
+    public Vector3 PosOffset;
+
+    public Vector3 PosIn { get; private set; }
+
+    void Awake()
+    {
+        PosIn = transform.localPosition;
+    }
+
+    public Vector3 Pos
+    {
+        get { return transform.localPosition; }
+        set { transform.localPosition = value; }
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// One wealth level: how much the sign-in rewards are multiplied by.
+/// </summary>
+public class WealthLevel
+{
+    public readonly float multiples;
+
+    public WealthLevel(float multiples)
+    {
+        this.multiples = multiples;
+    }
+}
+
+public class WealthLevelData
+{
+    // Indexed by the level WealthManager.GetWealthLevel gives.
+    public static readonly WealthLevel[] datas = new WealthLevel[] {
+    };
+}

@@ -1,0 +1,16 @@
+// Stands in for Unity's Android bridge: records the calls as "class.method(args)", answers nothing.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject { }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public static readonly List<string> Calls = new List<string>();
+        readonly string className;
+        public AndroidJavaClass(string className) { this.className = className; }
+        public void CallStatic(string method, params object[] args) =>
+            Calls.Add(className + "." + method + "(" + string.Join(", ", args) + ")");
+    }
+}
