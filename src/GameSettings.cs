@@ -104,18 +104,17 @@ public class GameSettings
         set { PlayerPrefs.SetInt(INDEX_LEVEL_PAGE, value); }
     }
 
-    /// <summary>
-    /// The chapter pages form a ring, so paging wraps at both ends.
-    /// </summary>
+    // The nine chapter pages LevelView builds form a ring, so paging wraps at both ends.
+    const int LEVEL_PAGES = 9;
+
     public static void AddIndexLevelPage()
     {
-        IndexLevelPage = (IndexLevelPage + 1) % LevelInfoManager.GetGameChapters().Count;
+        IndexLevelPage = (IndexLevelPage + 1) % LEVEL_PAGES;
     }
 
     public static void SubIndexLevelPage()
     {
-        int count = LevelInfoManager.GetGameChapters().Count;
-        IndexLevelPage = (IndexLevelPage - 1 + count) % count;
+        IndexLevelPage = (IndexLevelPage - 1 + LEVEL_PAGES) % LEVEL_PAGES;
     }
 
     public static int IndexExamPage

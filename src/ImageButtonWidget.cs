@@ -8,11 +8,6 @@ public class ImageButtonWidget : AbstractWidget
     public UISprite imgBG;
     public UISprite imgFG;
 
-    void Awake()
-    {
-        AdaptView();
-    }
-
     public void AdaptView()
     {
     }
@@ -37,6 +32,7 @@ public class ImageButtonWidget : AbstractWidget
         Disabled(true);
     }
 
+    // Greying and locking the button are not written yet; nothing calls them but LabelButtonWidget.
     public virtual void Disabled(bool changeColor)
     {
     }

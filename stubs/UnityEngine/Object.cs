@@ -77,7 +77,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            return Engine.Objects(Engine.Roots.Where(r => r.activeSelf), type, false);
+            return Engine.Objects(Engine.Roots, type, false);
         }
     }
 }
