@@ -10,6 +10,7 @@ public class ArchiveInfoManager
     public static int SkillPoint
     {
         get { return PlayerPrefs.GetInt(SKILL_POINT, 0); }
+        set { PlayerPrefs.SetInt(SKILL_POINT, value); }
     }
 
     public static ArchiveInfo GetCurrentArchivement()

@@ -117,6 +117,7 @@ public class BuyInfoModel
 				ToastWidget.HideLoading();
 			}), (Action)(() => {
 				ToastWidget.HideLoading();
+				BuyCancel(null);
 			}));
 
 		}

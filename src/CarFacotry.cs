@@ -87,7 +87,12 @@ public class CarFacotry
 
         if (prefab != null)
         {
-            return CreateCarImp(prefab, position, rotation, (int)(GameLayer.Vehicle), paint);
+            GameObject car = CreateCarImp(prefab, position, rotation, (int)(GameLayer.Vehicle), paint);
+            if (autoDriver)
+                car.AddComponent<WMCar_AI>();
+            else
+                car.AddComponent<WMCar>();
+            return car;
         }
 
         return null;

@@ -814,7 +814,7 @@ info.UpgradeInfos[info.UpgradeInfos.Length-1].Accele.ToString();
     {
         if (LevelInfoManager.GetSelectedLevelInfo() != null && LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9 && !LevelInfoManager.IsExamBuyed(LevelInfoManager.GetSelectedLevelInfo().Id))
         {
-            BuyInfoModel.Buy(LevelInfoManager.GetSelectedLevelInfo().TicketInfo.BuyInfo, controller, StartSuccess, null);
+            BuyInfoModel.Buy(LevelInfoManager.GetSelectedLevelInfo().TicketInfo.BuyInfo, controller, delegate(string msg) { LevelInfoManager.SetExamBuyed(LevelInfoManager.GetSelectedLevelInfo().Id); StartSuccess(msg); }, null);
 
         }
         else

@@ -23,5 +23,12 @@ public class DailyInfoData
 {
     // One row a sign-in day, in day order.
     public static readonly DailyInfo[] datas = new DailyInfo[] {
+        new DailyInfo(TypeInfoData.T_COIN, 500, "Sign_Coin"),
+        new DailyInfo(TypeInfoData.T_N2O, 2, "Sign_N2O"),
+        new DailyInfo(TypeInfoData.T_COIN, 1000, "Sign_Coin"),
+        new DailyInfo(TypeInfoData.T_N2O, 3, "Sign_N2O"),
+        new DailyInfo(TypeInfoData.T_COIN, 2000, "Sign_Coin"),
+        new DailyInfo(TypeInfoData.T_N2O, 5, "Sign_N2O"),
+        new DailyInfo(TypeInfoData.T_CAR, CarInfoData.CAR_TESLA, "Sign_Car"),
     };
 }

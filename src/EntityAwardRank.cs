@@ -4,13 +4,16 @@
 public class EntityAwardRank
 {
     public string name;
-    public int? trackDir;
+    public int? levelId;    // GID of the level raced
+    public int? trackDir;   // 0 the road's way, else reversed
     public int? trackLap;
-    public int? costValue;
+    public int? costValue;  // entry fee in coins
+    public int? limitType;  // LimitInfoData id
+    public int? limitId;    // the car id or class id of the limit
 
     public bool isMatchFree()
     {
-        return false;
+        return costValue.GetValueOrDefault() == 0;
     }
 
     /// <summary>
@@ -18,16 +21,28 @@ public class EntityAwardRank
     /// </summary>
     public int GetLimitTypeId()
     {
-        return 0;
+        return limitType.GetValueOrDefault();
     }
 
     public int GetLimitClassId()
     {
-        return 0;
+        return limitId.GetValueOrDefault();
+    }
+
+    public LevelInfo GetLevelInfo()
+    {
+        foreach (LevelInfo info in LevelInfoData.datas)
+        {
+            if (info.GID == levelId)
+            {
+                return info;
+            }
+        }
+        return null;
     }
 
     public string GetRoadName()
     {
-        return null;
+        return GetLevelInfo().TrackInfo.TrackName;
     }
 }

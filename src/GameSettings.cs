@@ -144,6 +144,7 @@ public class GameSettings
     public static int AvatarIndex
     {
         get { return PlayerPrefs.GetInt(AVATAR_INDEX, 0); }
+        set { PlayerPrefs.SetInt(AVATAR_INDEX, value); }
     }
 
     // Sprite of the player's head
@@ -156,14 +157,17 @@ public class GameSettings
         set { PlayerPrefs.SetInt(IS_FIRST_GAME, value); }
     }
 
+    // The sign-in day the player is on, counted from 1 (a new player is on day 1).
     public static int LoginDayCount
     {
-        get { return PlayerPrefs.GetInt(LOGIN_DAY_COUNT, 0); }
+        get { return PlayerPrefs.GetInt(LOGIN_DAY_COUNT, 1); }
+        set { PlayerPrefs.SetInt(LOGIN_DAY_COUNT, value); }
     }
 
     // Date of the last sign-in; a new player has none, kept as the earliest date.
     public static string SignInDataTime
     {
         get { return PlayerPrefs.GetString(SIGN_IN_DATA_TIME, System.DateTime.MinValue.ToString("yyyy-MM-dd")); }
+        set { PlayerPrefs.SetString(SIGN_IN_DATA_TIME, value); }
     }
 }

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// One chapter page of the level selection, one page width apart: its six levels.
+/// </summary>
 public class ItemChapterWidget : AbstractWidget
 {
     public List<NewItemLevelWidget> NewItemLevelList = new List<NewItemLevelWidget>();
@@ -11,7 +14,17 @@ public class ItemChapterWidget : AbstractWidget
         UIEventListener.VoidDelegate delRefresh, UIEventListener.VoidDelegate delUnlockAll,
         UIEventListener.VoidDelegate delRefreshAll)
     {
-        return null;
+        GameObject obj = NGUITools.AddChild(parent, Resources.Load("Prefab/Widget/ItemChapter") as GameObject);
+        obj.name = "chapter" + chapterId;
+        obj.transform.localPosition = new Vector3(levelView.ItemWidth * chapterId, 0, 0);
+        ItemChapterWidget item = obj.GetComponent<ItemChapterWidget>();
+        item.NewItemLevelList.AddRange(obj.GetComponentsInChildren<NewItemLevelWidget>());
+        List<LevelInfo> levels = LevelInfoManager.GetGameChapters()[chapterId].LevelInfos;
+        for (int i = 0; i < levels.Count; i++)
+        {
+            item.NewItemLevelList[i].Init(levels[i], delShowCarSelect);
+        }
+        return item;
     }
 
     public void Show()
@@ -26,5 +39,9 @@ public class ItemChapterWidget : AbstractWidget
 
     public void Unlock()
     {
+        foreach (NewItemLevelWidget item in NewItemLevelList)
+        {
+            item.UpdateInfo();
+        }
     }
 }

@@ -55,13 +55,24 @@ public class LevelInfoManager
         }
     }
 
+    /// <summary>
+    /// A level is locked until the level before it has stars; the first level never is.
+    /// </summary>
     public static bool IsLevelLocked(int chapterId, int levelId)
     {
-        return false;
+        return levelId > 0 && LevelInfoData.datas[levelId - 1].UnlockStars == 0;
     }
 
+    /// <summary>
+    /// An exam's ticket is bought once; then the exam starts without paying.
+    /// </summary>
     public static bool IsExamBuyed(int levelId)
     {
         return PlayerPrefs.GetInt(EXAM_BUYED + levelId, 0) == 1;
+    }
+
+    public static void SetExamBuyed(int levelId)
+    {
+        PlayerPrefs.SetInt(EXAM_BUYED + levelId, 1);
     }
 }

@@ -20,11 +20,11 @@ public class Logo : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// WaitForSeconds takes seconds, so this waits 5000 seconds before loading "TestScene".
+	/// Shows the logo for 5 seconds, then loads "TestScene".
 	/// </summary>
 	IEnumerator LoadNextLevel()
 	{	
-		yield return new WaitForSeconds(5000);
+		yield return new WaitForSeconds(5);
 		Application.LoadLevel("TestScene");
 	}
 }

@@ -121,6 +121,7 @@ public class MainController : AbstractController
 			Init ();
 		}
 		
+		CheckSignin();
 		OnlineController.Instance.UpdateAll();
 	}
 	

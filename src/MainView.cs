@@ -130,12 +130,12 @@ public class MainView : AbstractView
 	}
 	
 	/// <summary>
-	/// Both branches hide the button. The handler is reattached only while a video is available.
+	/// The button shows, with its handler, only while a video is available (never to a black user).
 	/// </summary>
 	public void UpdateBtnVideo(){
         if (PlatformUtil.Instance.QX_HasVideo())
         {
-            btnOnline.gameObject.SetActive(false);
+            btnOnline.gameObject.SetActive(!OnlineSettings.IsBlackUser());
             btnOnline.SetDelegate(delOnline);
         }
         else

@@ -25,5 +25,8 @@ public class ModeInfoData
     /// Indexed by the race type id of LevelInfo.
     /// </summary>
     public static readonly ModeInfo[] datas = new ModeInfo[] {
+        new ModeInfo((int)RaceManager.RACE_MODE.FAST_LAP, 374, 377),
+        new ModeInfo((int)RaceManager.RACE_MODE.TIME_LIMIT, 375, 378),
+        new ModeInfo((int)RaceManager.RACE_MODE.OVERTAKE, 376, 379),
     };
 }

@@ -1,11 +1,10 @@
 /// <summary>
-/// Controller of the service (customer help) screen. The screen is not written yet, so Create makes
-/// none.
+/// Controller of the service (customer help) screen.
 /// </summary>
-public class NewHelpController : AbstractController
+public class NewHelpController : HelpController
 {
-    public static AbstractController Create(UIEventListener.VoidDelegate delBack)
+    public static new AbstractController Create(UIEventListener.VoidDelegate delBack)
     {
-        return null;
+        return Open("Prefab/View/ViewService", delBack);
     }
 }

@@ -1,3 +1,5 @@
+using Saga.SDK;
+
 /// <summary>
 /// Keeps the player's data in step with the online service.
 /// </summary>
@@ -5,8 +7,16 @@ public class OnlineController
 {
     public static readonly OnlineController Instance = new OnlineController();
 
-    // Sends what waits for the online service; the exchange is not written yet.
+    // Uploads each level record that waits for it and keeps the service's answer.
     public void UpdateAll()
     {
+        foreach (LevelInfo level in LevelInfoData.datas)
+        {
+            if (level.NeedUploaded())
+            {
+                Saga.SDK.Model.EntityRecord record = level.GetRecord();
+                LevelInfo.UploadSuccess(record, OnlineService.UploadRecord(record));
+            }
+        }
     }
 }

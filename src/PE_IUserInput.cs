@@ -1,5 +1,6 @@
 /// <summary>
-/// Player input (screen or sensor) read by a driver.
+/// Player input handed to a driver with WMCar.SetDriver; the drivers read the touches and the tilt
+/// from Input themselves.
 /// </summary>
 public interface PE_IUserInput
 {

@@ -1,19 +1,24 @@
 using System;
 
 /// <summary>
-/// The active pay way (a flag; 524288 is the Intouch plug-in) and real-money payments, which go
-/// to the store through PaymentTool.
+/// The active pay way (a flag; 524288 is the Intouch carrier plug-in, current3rdPayID the
+/// third-party one) and real-money payments: through the plug-in when one is active, else the store.
 /// </summary>
 public static class Payment
 {
-    const int PAY_INTOUCH = 524288;
+    public const int PAY_INTOUCH = 524288;
     const int PAY_CANCEL = -100000000;
 
-    public static int current3rdPayID;
+    public static int current3rdPayID = 512;
     private static bool paying;
 
     public static int CurrentPayWay { get; private set; }
     public static PayAnd_Intouch PayPlugin { get; private set; }
+
+    static Payment()
+    {
+        SetActivePlugin(GameSettings.PayWay == 1 ? current3rdPayID : ShopInfoManager.savedPayWay);
+    }
 
     public static void SetActivePlugin(int payWay)
     {
@@ -24,9 +29,15 @@ public static class Payment
     public static void Pay(int buyId, Action<bool, int> onResult)
     {
         paying = true;
-        PaymentTool.PurchaseProduct(BuyInfoModel.Getname(buyId), string.Empty,
-            _ => { paying = false; onResult(true, 0); },
-            () => { paying = false; onResult(false, PAY_CANCEL); });
+        Action<string> success = _ => { paying = false; onResult(true, 0); };
+        Action fail = () => { paying = false; onResult(false, PAY_CANCEL); };
+        if (PayPlugin == null)
+        {
+            PaymentTool.PurchaseProduct(BuyInfoModel.Getname(buyId), string.Empty, success, fail);
+            return;
+        }
+        AdPayCallback.Instance.SetCallback(success, fail);
+        PayPlugin.Pay(buyId);
     }
 
     public static bool IsPaying()
@@ -45,14 +56,15 @@ public static class Payment
         return PaymentSettings.GetPayPointFromBuyID(buyId) != -1;
     }
 
+    // The carrier plug-in charges through BuyInfoModel's confirm path (BuyConfirm, Pay).
     public static bool NeedShowConfirmDialog()
     {
-        return false;
+        return PayPlugin != null;
     }
 
     public static bool NeedChangePayWay()
     {
-        return false;
+        return current3rdPayID != 0;
     }
 
     public static string GetWMChannelID()

@@ -1,6 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// The phone platform's extras: more games, video and interstitial ads. None is joined yet, so
-/// there is no video and nothing shows.
+/// The phone platform's extras: more games (none on this platform), video and interstitial ads,
+/// which the ad SDK shows.
 /// </summary>
 public class PlatformUtil
 {
@@ -17,14 +19,18 @@ public class PlatformUtil
 
     public bool QX_HasVideo()
     {
-        return false;
+        return true;
     }
 
+    // A watched video is reported to the menu as the platform does, by OnVideoClosed("true").
     public void QX_ShowVideo()
     {
+        AdTool.ShowAdAndVideo(AdTool.AdShowType.VideoAd02,
+            () => Object.FindObjectOfType<MainController>().OnVideoClosed("true"));
     }
 
     public void QX_ShowInterstitial(string place)
     {
+        AdTool.ShowAdAndVideo(AdTool.AdShowType.TableScreenAd02);
     }
 }

@@ -8,10 +8,11 @@ public class ProductInfoManager
     }
 
     /// <summary>
-    /// The product of a pay code, null when the store has not given it.
+    /// The store product of a pay code (PayAnd_Intouch), priced as its shop row.
     /// </summary>
     public ProductInfo GetProduct(string payCode)
     {
-        return null;
+        ShopInfo info = ShopInfoData.datas[PaymentSettings.BuyIds[int.Parse(payCode) - 1]];
+        return new ProductInfo { PriceWord = (info.PharseCurrency / 100f).ToString("0.00") };
     }
 }

@@ -1,9 +1,22 @@
+using UnityEngine;
+
 public class RaceGhostManager
 {
     public static LevelInfo currentLevelInfo;
     public static EnvCameraManager envCameraManager;
+    public static VehicleInfo heroVehicle;
+    public static int racerCount;
 
-    public static void StartNornalLevel(LevelConfig config, VehicleInfo hero, int racerCount, bool isNormal)
+    /// <summary>
+    /// Keeps the race's config and racers for RaceManager and opens the loading screen.
+    /// </summary>
+    public static void StartNornalLevel(LevelConfig config, VehicleInfo hero, int count, bool normal)
     {
+        RaceManager.levelConfig = config;
+        RaceManager.IsNormal = normal;
+        heroVehicle = hero;
+        racerCount = count;
+        Constant.SceneName2Load = "RaceScene";
+        Application.LoadLevel("LoadingScene");
     }
 }

@@ -1,5 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// Runs a race of the race scene: builds the raceway for RaceGhostManager's level, creates the hero's
+/// car and the level's opponents, ranks them every frame, shows the lap banners and, when the hero
+/// finishes (or the time of a time-limit race runs out), writes the level's result and rewards and
+/// returns to level selection.
+/// </summary>
 public class RaceManager : MonoBehaviour
 {
 	public enum RACE_MODE
@@ -8,6 +14,10 @@ public class RaceManager : MonoBehaviour
 		TIME_LIMIT,
 		OVERTAKE,
 	}
+
+	private const float ROAD_WIDTH = 14f;
+	// Seconds the result shows before level selection opens.
+	private const float RESULT_TIME = 3f;
 
 	public static RaceManager instance;
 	public static LevelConfig levelConfig;
@@ -18,16 +28,28 @@ public class RaceManager : MonoBehaviour
 	public WMRaceWay raceway;
 	public SoundController sound;
 	public CarCameraManager carCamera;
-
-	public GameObject hSkidMarks;
-	public GameObject nitroParticle;
-	public GameObject tireParticle;
-	public GameObject particleEatNitro;
-	public GameObject racerCard;
+	public FinishedUI finishedUI;
+	// Racer card marks, by standing.
 	public Mesh[] meshPositions;
+
+	// Prefabs, loaded from Resources.
+	[HideInInspector]
+	public GameObject hSkidMarks;
+	[HideInInspector]
+	public GameObject nitroParticle;
+	[HideInInspector]
+	public GameObject tireParticle;
+	[HideInInspector]
+	public GameObject particleEatNitro;
+	[HideInInspector]
+	public GameObject racerCard;
 
 	[HideInInspector]
 	public WMCar racer;
+	// The hero first, then the opponents.
+	private WMCar[] cars;
+
+	private LapFont lapFont;
 
 	public RaceStatus Status { get; private set; }
 	public GameObject Resource { get; private set; }
@@ -35,10 +57,172 @@ public class RaceManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		hSkidMarks = LoadPrefab("Skidmarks");
+		nitroParticle = LoadPrefab("NitroParticle");
+		tireParticle = LoadPrefab("TireParticle");
+		particleEatNitro = LoadPrefab("EatNitro");
+		racerCard = LoadPrefab("RacerCard");
+	}
+
+	void Start()
+	{
+		raceway.Build(levelConfig.track.Duration, ROAD_WIDTH, levelConfig.isReverse);
+
+		AIInfo[] ais = AIInfoManager.GetAIInfosByLevelId(RaceGhostManager.currentLevelInfo.Id);
+		cars = new WMCar[ais.Length + 1];
+		racer = cars[0] = CreateCar(0, RaceGhostManager.heroVehicle, false);
+		for (int i = 0; i < ais.Length; i++)
+		{
+			cars[i + 1] = CreateCar(i + 1, new VehicleInfo(ais[i]), true);
+		}
+
+		// GameSettings.ControlWay: 0 tilt, 1 buttons
+		racer.SetDriver(GameSettings.ControlWay == 1 ? RaceConst.DriverMode.ScreenMode : RaceConst.DriverMode.SensorMode, null);
+		carCamera.target = racer.transform;
+
+		lapFont = new LapFont(raceway);
+		lapFont.ShowLap(0);
+		Status = RaceStatus.Racing;
+	}
+
+	// Two cars a row on the grid behind the start line.
+	private WMCar CreateCar(int id, VehicleInfo info, bool autoDrive)
+	{
+		float distance = -8f - 7f * (id / 2);
+		GameObject obj = CarFacotry.CreateRaceCar(info.carInfo.Alias, raceway.Point(distance, id % 2 == 0 ? -3f : 3f),
+			raceway.Facing(distance), info.paintInfo, autoDrive);
+		CarFacotry.SetupShadow(obj.transform.GetChild(0), info.carInfo.Id);
+
+		WMCar car = obj.GetComponent<WMCar>();
+		car.Setup(id, info, this, autoDrive);
+		return car;
+	}
+
+	void Update()
+	{
+		if (Status == RaceStatus.Racing)
+		{
+			Rank();
+
+			if (levelConfig.mode == RACE_MODE.TIME_LIMIT && racer.totalTime > levelConfig.timeLimits[2])
+			{
+				EndRace(LevelMgr.EndStatus.TimeOut);
+			}
+		}
+	}
+
+	// A car's standing is the number of cars it is behind.
+	private void Rank()
+	{
+		foreach (WMCar car in cars)
+		{
+			int position = 0;
+			foreach (WMCar other in cars)
+			{
+				if (other != car && car.Behind(other))
+					position++;
+			}
+			car.UpdateStanding(position);
+		}
 	}
 
 	public void OnPassLap(WMCar car)
 	{
+		if (car == racer && Status == RaceStatus.Racing)
+		{
+			lapFont.ShowLap(car.RaceFinished ? levelConfig.circles : car.currentLap);
+
+			if (car.RaceFinished)
+			{
+				EndRace(LevelMgr.EndStatus.Finish);
+			}
+		}
+	}
+
+	private void EndRace(LevelMgr.EndStatus status)
+	{
+		Status = RaceStatus.Finished;
+		Rank();
+		racer.OnRaceStoped();
+
+		LevelInfo level = RaceGhostManager.currentLevelInfo;
+		int stars = status == LevelMgr.EndStatus.Finish ? Stars(racer.register) : 0;
+		if (stars > 0)
+		{
+			Reward(level, stars, racer.register);
+		}
+		else
+		{
+			level.Fail();
+		}
+
+		finishedUI.gameObject.SetActive(true);
+		finishedUI.Show((int)status);
+		Invoke("BackToLevels", RESULT_TIME);
+	}
+
+	/// <summary>
+	/// The mode's stands, as the loading screen shows them: the three pass times of a time-limit
+	/// race, else ranks 1 to 3 (1 and 2 when overtaking) for three down to one star.
+	/// </summary>
+	private int Stars(RaceRegister hero)
+	{
+		if (levelConfig.mode == RACE_MODE.TIME_LIMIT)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				if (hero.time <= levelConfig.timeLimits[i])
+					return 3 - i;
+			}
+			return 0;
+		}
+
+		int stands = levelConfig.mode == RACE_MODE.OVERTAKE ? 2 : 3;
+		return hero.standing < stands ? 3 - hero.standing : 0;
+	}
+
+	/// <summary>
+	/// Every pass earns the stars' coins and skill points; the first pass adds its own reward (its
+	/// skill points only once), a new record its reward.
+	/// </summary>
+	private void Reward(LevelInfo level, int stars, RaceRegister hero)
+	{
+		int coin = level.StarRewardCoin[3 - stars];
+		int skillPoint = level.StarRewardSkillPoint[3 - stars];
+
+		if (level.UnlockStars == 0)
+		{
+			coin += level.FirstPassRewardCoin;
+			if (!level.IsSkillPointObtained)
+			{
+				skillPoint += level.FirstPassRewardSkilPoint;
+				level.IsSkillPointObtained = true;
+				level.IsSkillPointObtainedByPlay = true;
+			}
+		}
+
+		if (level.RecordTime < 0f || hero.time < level.RecordTime)
+		{
+			coin += level.RecordRewardCoin;
+			skillPoint += level.RecordRewardSkillPoint;
+			level.RecordTime = hero.time;
+			level.SaveRecord(hero);
+		}
+
+		level.UnlockStars = stars;
+		GameSettings.AddCountCoin(coin);
+		ArchiveInfoManager.SkillPoint += skillPoint;
+	}
+
+	private void BackToLevels()
+	{
+		CarController.entry = (int)CarController.EntryEnum.level;
+		SceneConstant.ShowCommonScene(SceneConstant.EnumCommonSceneType.ENUM_OFFLINE);
+	}
+
+	private static GameObject LoadPrefab(string name)
+	{
+		return Resources.Load("Prefab/Race/" + name) as GameObject;
 	}
 
 	public void EatNitro(GameObject nitro)

@@ -1,9 +1,12 @@
 /// <summary>
-/// One car's race record: its vehicle and the counts saved with a level record.
+/// One car's race record: its vehicle, its result (race time and standing, 0 for the first) and
+/// the counts saved with a level record.
 /// </summary>
 public class RaceRegister
 {
 	public VehicleInfo vehicle;
+	public float time;
+	public int standing;
 
 	public int TotalCrashRoadCount { get; private set; }
 	public int TotalN2OFireCount { get; private set; }
@@ -15,10 +18,14 @@ public class RaceRegister
 
 	public void UpdateResult(WMCar car)
 	{
+		this.time = car.totalTime;
+		this.standing = car.standing;
 	}
 
 	public void Reset()
 	{
+		this.time = 0f;
+		this.standing = 0;
 		this.TotalCrashRoadCount = 0;
 		this.TotalN2OFireCount = 0;
 	}

@@ -2,4 +2,5 @@ public enum RaceStatus
 {
 	None,
 	Racing,
+	Finished,
 }

@@ -5,16 +5,29 @@ public static class ShopInfoManager
         SHOP_COIN,
     }
 
-    /// <summary>
-    /// The pay way to go back to when the 3rd-party pay way is switched off.
-    /// </summary>
-    public static int savedPayWay;
+    // The coin packs (sold for real money), fewest coins first.
+    static readonly int[] coinPacks = { 0, 1, 2, 3, 74 };
 
+    /// <summary>
+    /// The pay way to go back to when the 3rd-party pay way is switched off: the carrier plug-in.
+    /// </summary>
+    public static int savedPayWay = Payment.PAY_INTOUCH;
+
+    /// <summary>
+    /// The smallest coin pack giving at least currencyAdd coins, else the largest.
+    /// </summary>
     public static ShopInfo GetSuitedShopInfo(string shopType, int currencyAdd)
     {
-        return null;
+        ShopInfo info = null;
+        foreach (int id in coinPacks)
+        {
+            info = ShopInfoData.datas[id];
+            if (info.GoodAmountOrId >= currencyAdd) break;
+        }
+        return info;
     }
 
+    // The pay channel 1024 needs setting up; this game's third-party pay way is 512.
     public static void PreparePayChannel()
     {
     }

@@ -44,4 +44,7 @@ public class StringDefine
     public const int POINT_FIRST_PLAY = 735;
     public const int POINT_AMOUNT_OBTAINED = 736;
     public const int POINT_AMOUNT_NEW_RECORD = 737;
+
+    public const int DIALOG_BUY = 738;
+    public const int BUTTON_CANCEL = 739;
 }

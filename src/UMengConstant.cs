@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Analytics events (UMeng). A CheckFirst... event is sent once per player. No analytics SDK is
-/// joined, so events go to the log.
+/// Analytics events (UMeng). A CheckFirst... event is sent once per player.
 /// </summary>
 public class UMengConstant
 {
@@ -45,6 +44,6 @@ public class UMengConstant
 
     public static void OnEvent(string eventId, string label)
     {
-        Debug.Log("UMeng " + eventId + " " + label);
+        UMengAnalytics.Event(eventId, label);
     }
 }

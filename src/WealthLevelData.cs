@@ -15,5 +15,7 @@ public class WealthLevelData
 {
     // Indexed by the level WealthManager.GetWealthLevel gives.
     public static readonly WealthLevel[] datas = new WealthLevel[] {
+        new WealthLevel(1f),
+        new WealthLevel(2f),    // a player who has paid
     };
 }

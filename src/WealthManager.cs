@@ -1,11 +1,13 @@
+using UnityEngine;
+
 /// <summary>
 /// The player's wealth level, an index into WealthLevelData.datas.
 /// </summary>
 public class WealthManager
 {
-    // Every player stays at the first level until the levels are written.
+    // AdPayCallback keeps "IsPrice" once a payment went through; such a player has the second level.
     public static int GetWealthLevel()
     {
-        return 0;
+        return PlayerPrefs.GetString("IsPrice", string.Empty) == "true" ? 1 : 0;
     }
 }

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// One wheel of a car (a child of the car model named "Wheel..."), with its skid mark state.
+/// </summary>
 public class Wheel
 {
 	public Transform steerColumn;

@@ -66,6 +66,15 @@ namespace Saga.SDK
             currentAIInfo = aiInfo;
         }
 
+        // Makes the current match once, from the game's own tables: make(i) builds the match and its
+        // AI list of the game's offer i; the service takes the offer of the day.
+        public static void RequestMatch(int offers, System.Func<int, object[]> make)
+        {
+            if (currentMatch != null) return;
+            object[] match = make(System.DateTime.Now.DayOfYear % offers);
+            SetCurrentMatch(match[0], match[1]);
+        }
+
         public static object GetCurrentMatch() { return currentMatch; }
 
         public static object GetCurrentAIInfo() { return currentAIInfo; }
