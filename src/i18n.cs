@@ -10,7 +10,7 @@ public class i18n
     static readonly Dictionary<int, string> strings = new Dictionary<int, string> {
         { 3, "OK" }, { 7, "Unlock" }, { 9, " coins" }, { 51, "Day {0}" },
         { 79, "Chapter {0}-{1} {2}" }, { 82, "Levels" }, { 96, "Acceleration" }, { 97, "Top speed" },
-        { 100, "Class {0} recommended" }, { 101, "{0} recommended" }, { 102, "Class {0} or better" },
+        { 100, "Class {0} recommended" }, { 101, "{0} recommended" }, { 102, "Class {0} or lower" },
         { 103, "Needs {0}" }, { 104, "Unlock the car first" }, { 105, "Class {0} only" }, { 106, "{0} only" },
         { 178, "Exams" }, { 195, "Entry fee: {0} coins" },
         { 255, "Settings" }, { 256, "Steering" }, { 257, "View" }, { 258, "Music" }, { 259, "Sound" },
