@@ -130,12 +130,12 @@ public class MainView : AbstractView
 	}
 	
 	/// <summary>
-	/// The button shows, with its handler, only while a video is available (never to a black user).
+	/// The button shows, with its handler, only while a video is available.
 	/// </summary>
 	public void UpdateBtnVideo(){
         if (PlatformUtil.Instance.QX_HasVideo())
         {
-            btnOnline.gameObject.SetActive(!OnlineSettings.IsBlackUser());
+            btnOnline.gameObject.SetActive(true);
             btnOnline.SetDelegate(delOnline);
         }
         else

@@ -29,7 +29,8 @@ public class PaintInfo
 public class PaintInfoData
 {
     /// <summary>
-    /// One row of paints per car, indexed by car id; paint 0 of each car is free.
+    /// One row of paints per car, indexed by car id; paint 0 of each car is free. Ids run car id * 4
+    /// + place, the place picking the part of the car's texture (MaterialFactory).
     /// </summary>
     public static readonly PaintInfo[][] datas = new PaintInfo[][] {
         new PaintInfo[] { new PaintInfo(0, false), new PaintInfo(1, true), new PaintInfo(2, true), new PaintInfo(3, true) },

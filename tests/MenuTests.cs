@@ -257,8 +257,8 @@ public class MenuTests
 		PlayerPrefs.SetInt("LV_Upload" + level.GID, 1);
 		Engine.LoadScene("MainScene");
 		Assert.True(level.IsBlack());
-		Assert.False(UnityEngine.Object.FindObjectOfType<MainView>().btnOnline.gameObject.activeSelf);
 		view = Menu(SystemLanguage.Chinese, () => OnlineService.AddBlack(0));
+		Assert.False(view.btnOnline.gameObject.activeSelf);
 		Assert.False(view.btnAwardRank.gameObject.activeSelf);
 	}
 

@@ -1,46 +1,237 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class RaceTests
 {
-	readonly ITestOutputHelper output;
-	public RaceTests(ITestOutputHelper o) { output = o; }
+	// Each test finishes its own level: LevelInfoData keeps a level's record and stars in memory.
+	const string Status = "Race/HUD/finishedUI/labelStatus";
 
-	static RaceManager StartRace(int levelId)
+	// Picks the level and starts it as LevelController.ShowCarSelectInvoke does (the loading scene
+	// comes next).
+	static void Pick(int levelId)
 	{
-		TestGame.Start();
 		LevelInfoManager.SetSelectedLevelInfo(levelId);
 		LevelInfo level = RaceGhostManager.currentLevelInfo = LevelInfoManager.GetSelectedLevelInfo();
 		VehicleInfo hero = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
 		RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(level, hero), hero, AIInfoManager.GetAIInfosByLevelId(levelId).Length + 1, true);
+	}
+
+	// The race scene loaded straight after the pick, skipping the loading screen.
+	static RaceManager Race(int levelId)
+	{
+		Pick(levelId);
 		Engine.LoadScene("RaceScene");
+		Engine.Run(2);
 		return RaceManager.instance;
 	}
 
-	[Fact]
-	public void Scratch()
+	static WMCar_AI Opponent() { return Object.FindObjectOfType<WMCar_AI>(); }
+
+	static WMWayKnow Way(WMCar car) { return car.GetComponent<WMWayKnow>(); }
+
+	// Puts a car on the middle of the road, at a distance of the given lap.
+	static void Put(WMCar car, int lap, float distance)
 	{
-		var sw = System.Diagnostics.Stopwatch.StartNew();
-		RaceManager race = StartRace(50);
-		foreach (var l in Engine.TakeLog()) output.WriteLine(l);
-		for (int i = 0; i < 40 && race.Status == RaceStatus.Racing; i++)
+		car.transform.position = RaceManager.instance.raceway.Point(distance, 0f);
+		Way(car).lap = lap;
+		Way(car).lapDistance = distance;
+	}
+
+	// Puts a car 10 m before the line on its last lap, with its race time, and lets it cross.
+	static void Finish(WMCar car, float time)
+	{
+		Put(car, RaceManager.levelConfig.circles - 1, RaceManager.instance.raceway.RoadLength - 10f);
+		car.totalTime = time;
+		Engine.Run(2);
+		Assert.True(car.RaceFinished);
+	}
+
+	static void Click(string path)
+	{
+		GameObject go = Engine.Find(path);
+		go.GetComponent<UIEventListener>().onClick(go);
+		Engine.Frame();
+	}
+
+	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
+
+	[Fact]
+	public void RaceFromTheLoadingScreenShowsItsLapsAndRecordsTheFinishOnce()
+	{
+		TestGame.Start();
+		LevelInfo level = LevelInfoData.datas[50]; // overtake, reverse, 3 laps, one opponent
+		int coin = GameSettings.CountCoin;
+		Pick(50);
+		Engine.Run(1);
+		Click("Loading/DialogCommon(Clone)/btnCancel");
+		Engine.Run(1);
+		Click("Loading/container");
+		Engine.Run(2);
+		Assert.Equal("RaceScene", Application.loadedLevelName);
+
+		RaceManager race = RaceManager.instance;
+		Assert.Equal(RaceStatus.Racing, race.Status);
+		Assert.Equal(-1, race.raceway.racingReverse);
+		List<string> banners = new List<string>();
+		while (race.Status == RaceStatus.Racing)
 		{
-			Engine.Run(5);
-			var ai = UnityEngine.Object.FindObjectOfType<WMCar_AI>();
-			var wk = race.racer.GetComponent<WMWayKnow>();
-			output.WriteLine("ms " + sw.ElapsedMilliseconds + " objs " + UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Length + " marks " + UnityEngine.Object.FindObjectOfType<Skidmarks>().marks.Count);
-			output.WriteLine($"{i*5+5}s hero d={race.racer.PassDistance:F0} side={wk.side:F1} lap={race.racer.currentLap} st={race.racer.standing} t={race.racer.totalTime:F1} pos={race.racer.transform.position} ai d={ai.PassDistance:F0} st={ai.standing} status={race.Status} {Application.loadedLevelName}");
+			Transform start = race.raceway.startPoint;
+			string banner = start.childCount > 0 ? start.GetChild(0).name : null;
+			if (banner != null && !banners.Contains(banner)) banners.Add(banner);
+			Engine.Run(1);
+			Assert.True(Time.timeSinceLevelLoad < 300f);
 		}
-		var lvl = RaceGhostManager.currentLevelInfo;
-		output.WriteLine($"rec={lvl.RecordTime} stars={lvl.UnlockStars} coin={GameSettings.CountCoin} skill={ArchiveInfoManager.SkillPoint} fail={lvl.FailTimes} exc={Engine.LastException}");
-		foreach (var g in Engine.Roots) output.WriteLine("root " + g.name + " " + g.activeSelf);
-		output.WriteLine(Engine.Find("Race/HUD/finishedUI/labelStatus")?.GetComponent<UILabel>()?.text);
-		output.WriteLine("race elapsed " + sw.ElapsedMilliseconds);
+		Assert.Equal(new[] { "GO(Clone)", "LAP2(Clone)", "LAP3(Clone)" }, banners);
+		Assert.Equal("Finish(Clone)", race.raceway.startPoint.GetChild(0).name);
+
+		WMCar hero = race.racer;
+		int stars = 3 - hero.register.standing;
+		Assert.Equal(hero.totalTime, level.RecordTime);
+		Assert.Equal(hero.totalTime, hero.register.time);
+		Assert.Equal(stars, level.UnlockStars);
+		int reward = level.FirstPassRewardCoin + level.RecordRewardCoin + level.StarRewardCoin[3 - stars];
+		Assert.Equal(coin + reward, GameSettings.CountCoin);
+		Assert.Equal(level.FirstPassRewardSkilPoint + level.RecordRewardSkillPoint + level.StarRewardSkillPoint[3 - stars], ArchiveInfoManager.SkillPoint);
+		Assert.True(level.NeedUploaded());
+		Assert.Equal("到达终点", Text(Status));
+
+		Engine.Run(3.1f);
+		Assert.Equal("CommonScene", Application.loadedLevelName);
+		Assert.NotNull(Object.FindObjectOfType<LevelController>());
+		Assert.Equal(coin + reward, GameSettings.CountCoin);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void FinishedRanksAheadOfUnfinishedFasterFinishAheadOtherwiseFurtherAlong()
+	{
+		TestGame.Start();
+		RaceManager race = Race(17);
+		WMCar hero = race.racer;
+		WMCar ai = Opponent();
+
+		Put(ai, 0, 300f);
+		Put(hero, 0, 200f);
+		Engine.Frame();
+		Assert.Equal(new[] { 1, 0 }, new[] { hero.standing, ai.standing });
+
+		Finish(ai, 80f);
+		Put(ai, 0, 10f);
+		Put(hero, 0, 500f);
+		Engine.Frame();
+		Assert.True(hero.Behind(ai));
+		Assert.Equal(new[] { 1, 0 }, new[] { hero.standing, ai.standing });
+
+		Finish(hero, 60f);
+		Assert.False(hero.Behind(ai));
+		Assert.True(ai.Behind(hero));
+		Assert.Equal(new[] { 0, 1 }, new[] { hero.standing, ai.standing });
+		Assert.Equal(3, LevelInfoData.datas[17].UnlockStars);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void SlowerFinishKeepsTheRecordFasterReplacesItLossCountsAFailure()
+	{
+		TestGame.Start();
+		LevelInfo level = LevelInfoData.datas[14];
+		Finish(Race(14).racer, 100f);
+		float record = level.RecordTime;
+		int coin = GameSettings.CountCoin;
+
+		Finish(Race(14).racer, 120f);
+		Assert.Equal(record, level.RecordTime);
+		Assert.Equal(coin + level.StarRewardCoin[0], GameSettings.CountCoin);
+
+		Finish(Race(14).racer, 90f);
+		Assert.True(level.RecordTime < 91f);
+		Assert.Equal(coin + 2 * level.StarRewardCoin[0] + level.RecordRewardCoin, GameSettings.CountCoin);
+		Assert.Equal(0, level.FailTimes);
+		coin = GameSettings.CountCoin;
+
+		// Against the clock (60, 65 and 70 s): the time running out loses the race.
+		LevelInfo timed = LevelInfoData.datas[7];
+		int fails = timed.FailTimes;
+		RaceManager race = Race(7);
+		race.racer.totalTime = 69.9f;
+		Engine.Run(0.5f);
+		Assert.Equal(RaceStatus.Finished, race.Status);
+		Assert.Equal("时间耗尽", Text(Status));
+		Assert.Equal(fails + 1, timed.FailTimes);
+		Assert.Equal(0, timed.UnlockStars);
+		Assert.Equal(coin, GameSettings.CountCoin);
+
+		Finish(Race(7).racer, 63f);
+		Assert.Equal(2, timed.UnlockStars);
+		Assert.Equal(fails + 1, timed.FailTimes);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void CarAirborneOverFourSecondsIsPutBackOnTheRoad()
+	{
+		TestGame.Start();
+		WMCar hero = Race(20).racer;
+		hero.transform.position += hero.transform.right * 30f;
+
+		Engine.Run(3.8f);
+		Assert.True(hero.transform.position.y < -10f);
+		Engine.Run(0.4f);
+		Assert.Equal(0f, hero.transform.position.y);
+		Assert.True(Mathf.Abs(Way(hero).side) < 0.5f);
+		Engine.Run(1);
+		Assert.Equal(0f, hero.transform.position.y);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void HeroSteersByTiltOrByTouchAsTheControlWaySaysAndDriftsAtSpeed()
+	{
+		TestGame.Start();
+		RaceManager race = Race(20);
+		WMCar hero = race.racer;
 		Engine.Run(4);
-		output.WriteLine(Application.loadedLevelName);
-		foreach (var l in Engine.TakeLog()) output.WriteLine(l);
-		output.WriteLine("elapsed " + sw.ElapsedMilliseconds);
+		float side = Way(hero).side;
+		Engine.SetAcceleration(new Vector3(0.5f, 0f, 0f));
+		Engine.Run(1);
+		Assert.True(Way(hero).side > side + 2f);
+		Assert.NotEmpty(Object.FindObjectOfType<Skidmarks>().marks);
+		Assert.True(race.sound.skid.isPlaying);
+
+		Engine.SetAcceleration(Vector3.zero);
+		GameSettings.ControlWay = 1;
+		hero = Race(20).racer;
+		side = Way(hero).side;
+		for (int i = 0; i < 30; i++) Engine.SetTouch(100f, 500f, TouchPhase.Stationary);
+		Engine.Run(1);
+		Assert.True(Way(hero).side < side - 1f);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void OpponentBlocksHitsAndEscapesThroughItsDriver()
+	{
+		TestGame.Start();
+		RaceManager race = Race(44); // the opponent escapes a follower (AIUnfollow 1)
+		WMCar hero = race.racer;
+		WMCar_AI ai = Opponent();
+		Put(hero, 0, 200f);
+		Put(ai, 0, 300f);
+
+		hero.transform.position += hero.transform.right * 4f;
+		Engine.Run(2);
+		ai.BlockCar(hero);
+		Engine.Run(3);
+		Assert.True(Mathf.Abs(Way(ai).side - Way(hero).side) < 0.5f);
+
+		hero.FollowCar(ai);
+		Engine.Run(3);
+		Assert.True(Way(ai).side < -2.5f);
+
+		ai.HitCar(hero);
+		Engine.Run(3);
+		Assert.True(Mathf.Abs(Way(ai).side - Way(hero).side) < 0.5f);
+		Assert.Null(Engine.LastException);
 	}
 }
