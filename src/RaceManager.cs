@@ -32,7 +32,7 @@ public class RaceManager : MonoBehaviour
 	// Racer card marks, by standing.
 	public Mesh[] meshPositions;
 
-	// Prefabs, loaded from Resources.
+	// Prefabs the cars copy, loaded from Resources (the scene does not set them).
 	[HideInInspector]
 	public GameObject hSkidMarks;
 	[HideInInspector]

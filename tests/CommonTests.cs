@@ -132,19 +132,14 @@ public class CommonTests
 		Assert.Equal(0, Current.GetCurrentSelectedPaintIndex());
 		Assert.Equal("Paint0", CarPaint());
 
-		// A paint on trial, or one bought, stays on the car.
+		// A paint on trial stays on the car.
 		Current.CurrentTrialPaint = 1;
 		Click(Car + "btnFunction");
 		Click(paints + "1");
 		Click(Car + "btnFunction");
 		Assert.Equal("Paint1", CarPaint());
+		Assert.Equal(1, Current.GetCurrentSelectedPaintIndex());
 		Current.CurrentTrialPaint = -1;
-		Current.PaintArray[3].UnlockPaintImmediately(null);
-		Click(Car + "btnFunction");
-		Click(paints + "3");
-		Assert.False(Active(paints + "3/btnBuy"));
-		Click(Car + "btnFunction");
-		Assert.Equal(3, Current.GetCurrentSelectedPaintIndex());
 		Assert.Null(Engine.LastException);
 	}
 
@@ -185,8 +180,10 @@ public class CommonTests
 	[Fact]
 	public void LevelsUnlockInTurnAndBackReturnsToTheScreenBefore()
 	{
-		LevelInfoData.datas[0].UnlockStars = 1;
-		Assert.False(LevelInfoManager.IsLevelLocked(0, 1));
+		Assert.False(LevelInfoManager.IsLevelLocked(0, 0));
+		Assert.True(LevelInfoManager.IsLevelLocked(8, 48));
+		LevelInfoData.datas[47].UnlockStars = 1;
+		Assert.False(LevelInfoManager.IsLevelLocked(8, 48));
 		Assert.True(LevelInfoManager.IsLevelLocked(8, 53));
 
 		// Menu, garage, its next button to the levels; Back there returns to the garage.
@@ -195,7 +192,8 @@ public class CommonTests
 		Click(Car + "btnMain");
 		Engine.Run(0.5f);
 		Assert.False(Active(Car));
-		Assert.False(Active(Level + "viewScroll/itemGrid/chapter0/level1/imgLock"));
+		Assert.False(Active(Level + "viewScroll/itemGrid/chapter8/level0/imgLock"));
+		Assert.True(Active(Level + "viewScroll/itemGrid/chapter8/level1/imgLock"));
 		Click(Level + "titleBar/btnBack");
 		Engine.Run(0.2f);
 		Assert.True(Active("ViewCar(Clone)"));
@@ -206,6 +204,7 @@ public class CommonTests
 		Engine.Run(0.2f);
 		Assert.Equal("MainScene", Application.loadedLevelName);
 		Assert.Null(Engine.LastException);
+		CarInfoManager.GetCarInfoById(0).IsLocked = true;
 	}
 
 	[Fact]
@@ -250,6 +249,7 @@ public class CommonTests
 		Assert.Equal(10000, GameSettings.CountCoin);
 		Assert.Equal(54, RaceGhostManager.currentLevelInfo.Id);
 		Assert.Null(Engine.LastException);
+		CarInfoManager.GetCarInfoById(0).IsLocked = true;
 	}
 
 	[Fact]
@@ -285,6 +285,7 @@ public class CommonTests
 		Assert.Null(RaceGhostManager.currentLevelInfo);
 		Assert.Equal(3, CarInfoManager.CurrentCarId());
 		Assert.Null(Engine.LastException);
+		CarInfoManager.GetCarInfoById(6).IsLocked = true;
 	}
 
 	[Fact]

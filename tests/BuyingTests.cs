@@ -1,0 +1,313 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BuyingTests
+{
+	const string View = "ViewCar(Clone)";
+	const string Car = View + "/";
+	const string Dialog = Car + "DialogBuy(Clone)/";
+
+	// The host's start, past the logo to the menu, then one of its buttons. Car states live in
+	// CarInfoData for the process, so each test sets those it relies on.
+	static void FromMenu(string button, Action setup)
+	{
+		TestGame.Start();
+		GameSettings.SignInDataTime = DateTime.Now.ToString("yyyy-MM-dd");
+		Payment.SetActivePlugin(Payment.current3rdPayID);
+		Engine.Run(5.1f);
+		setup();
+		Click("UIRoot/Main/" + button);
+		Engine.Run(0.5f);
+	}
+
+	static void Garage(int car, int coins, Action setup = null)
+	{
+		FromMenu("btnGarage", () =>
+		{
+			CarInfoManager.ChangeCarById(car);
+			GameSettings.CountCoin = coins;
+			setup?.Invoke();
+		});
+	}
+
+	static void Click(string path)
+	{
+		GameObject go = Engine.Find(path);
+		Assert.True(go.activeInHierarchy, path);
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener != null && listener.onClick != null) listener.onClick(go);
+		else go.SendMessage("OnClick");
+		Engine.Frame();
+	}
+
+	static void Send(string path, string method)
+	{
+		Engine.Find(path).SendMessage(method);
+		Engine.Run(0.6f);
+	}
+
+	static bool Active(string path) { return Engine.Find(path)?.activeInHierarchy == true; }
+
+	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
+
+	static CarInfo Info(int id) { return CarInfoManager.GetCarInfoById(id); }
+
+	static int Charges() { return Engine.TakeLog().Count(l => l.StartsWith("SwiftSDK doCharge")); }
+
+	static void LockPaints()
+	{
+		FieldInfo locked = typeof(PaintInfo).GetField("bIsLocked", BindingFlags.Instance | BindingFlags.NonPublic);
+		foreach (PaintInfo[] paints in PaintInfoData.datas)
+			for (int i = 1; i < paints.Length; i++) locked.SetValue(paints[i], true);
+	}
+
+	[Fact]
+	public void CarForCoinsUnlocksForItsPriceAndTooFewCoinsOfferACoinPack()
+	{
+		Garage(3, 10000, () => Info(3).IsLocked = true);
+
+		Click(Car + "imgLock/btnUnlockCarCoin");
+		Assert.Contains("35000", Text(Dialog + "labelInfo"));
+		Click(Dialog + "btnCancel");
+		Assert.True(Info(3).IsLocked);
+		Assert.Equal(10000, GameSettings.CountCoin);
+
+		GameSettings.CountCoin = 40000;
+		Click(Car + "imgLock/btnUnlockCarCoin");
+		Assert.False(Info(3).IsLocked);
+		Assert.Equal(1, PlayerPrefs.GetInt("Car_Locked3"));
+		Assert.Equal(10000, GameSettings.CountCoin);
+		Assert.Equal("10000", Text(Car + "titleBar/btnCoin/label"));
+		Assert.False(Active(Car + "imgLock"));
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void RealMoneyCarFailsUnpaidThroughTheStoreAndThroughTheCarrierPlugin()
+	{
+		Garage(2, 10000, () => Info(2).IsLocked = true);
+		Engine.TakeLog();
+
+		foreach (bool carrier in new[] { false, true })
+		{
+			if (carrier)
+			{
+				GameSettings.PayWay = 0;
+				Payment.SetActivePlugin(ShopInfoManager.savedPayWay);
+			}
+			Click(Car + "imgLock/btnUnlockCarRMB");
+			Assert.Contains(carrier ? "SwiftSDK doCharge 0007" : "SwiftSDK doCharge psric0007", Engine.TakeLog());
+			Engine.Run(0.2f);
+			Assert.True(Info(2).IsLocked);
+			Assert.Equal(10000, GameSettings.CountCoin);
+			Assert.Null(ToastWidget.gos);
+			Assert.False(Payment.IsPaying());
+			// The fail path frees the car for the next try.
+			Click(Car + "imgLock/btnUnlockCarRMB");
+			Assert.Equal(1, Charges());
+			Engine.Run(0.2f);
+		}
+		Assert.NotNull(GameObject.FindGameObjectWithTag("ObjPay"));
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void FirstGiftAndSuggestedCoinPackFailUnpaid()
+	{
+		FromMenu("btnGiftFirst", () => { });
+		Click("UIRoot/DialogGift(Clone)/btnBuy");
+		Assert.Equal(1, Charges());
+		Engine.Run(0.2f);
+		Assert.False(ShopInfoData.datas[(int)ShopController.SHOP_INNER_ID.FIRST_GIFT].IsGot);
+		Assert.Equal(10000, GameSettings.CountCoin);
+		Assert.True(Active("UIRoot/Main/btnGiftFirst"));
+
+		Garage(3, 10000, () => Info(3).IsLocked = true);
+		Click(Car + "imgLock/btnUnlockCarCoin");
+		Engine.TakeLog();
+		Click(Dialog + "btnConfirm");
+		Assert.Contains("SwiftSDK doCharge psric0004", Engine.TakeLog());
+		Engine.Run(0.2f);
+		Assert.Equal(10000, GameSettings.CountCoin);
+		Assert.True(Info(3).IsLocked);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void UpgradeFreeOnceByVideoThenForCoinsUpToTheMax()
+	{
+		CarInfo car = Info(13);
+		Garage(13, 0, () => { car.IsLocked = false; car.IsfreeUpgrade = 0; });
+		int level = car.CurrentMaxSpeedLevel;
+
+		Click(Car + "btnUpgrade");
+		Assert.True(Active(Car + "FreeUpgradepanel"));
+		Send(View, "OnclickyesBtn");
+		Assert.False(Active(Car + "FreeUpgradepanel"));
+		Assert.Equal(level + 1, car.CurrentMaxSpeedLevel);
+		Assert.Equal(level + 1, car.CurrentAcceleLevel);
+		Assert.Equal(1, car.IsfreeUpgrade);
+
+		// Used once: short of coins now, the buy dialog opens instead.
+		Click(Car + "btnUpgrade");
+		Assert.False(Active(Car + "FreeUpgradepanel"));
+		Click(Dialog + "btnCancel");
+		Assert.Equal(level + 1, car.CurrentMaxSpeedLevel);
+
+		GameSettings.CountCoin = 100000;
+		while (!Active(Car + "textMax"))
+		{
+			int coins = GameSettings.CountCoin - car.UpgradeCarCurrency;
+			Click(Car + "btnUpgrade");
+			Assert.Equal(coins, GameSettings.CountCoin);
+			Assert.Equal(coins.ToString(), Text(Car + "titleBar/btnCoin/label"));
+		}
+		Assert.Equal(5, car.CurrentMaxSpeedLevel);
+		Assert.Equal(5, car.CurrentAcceleLevel);
+		Assert.False(Active(Car + "btnUpgrade/label"));
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void TrialPaintByVideoAndAllPaintsOnceTheStoreSaysPaid()
+	{
+		CarInfo car = Info(12);
+		Garage(12, 10000, () => { car.IsLocked = false; car.CurrentTrialPaint = -1; LockPaints(); });
+		Click(Car + "btnFunction");
+		Click(Car + "panChangePaint/containerItemPaint/ItemPaint2");
+		Send(View, "BtnForPaintOnclick");
+		Assert.Equal(2, car.CurrentTrialPaint);
+
+		Click(Car + "btnUnlockAllPaint");
+		Engine.Run(0.2f);
+		Assert.False(PaintInfoManager.IsAllPaintUnlocked());
+		Assert.True(Active(Car + "btnUnlockAllPaint"));
+		AdPayCallback.Instance.handleResult("1_psric0015");
+		Assert.True(PaintInfoManager.IsAllPaintUnlocked());
+		Assert.False(Active(Car + "btnUnlockAllPaint"));
+		Assert.Equal(10000, GameSettings.CountCoin);
+		Assert.Null(Engine.LastException);
+		car.CurrentTrialPaint = -1;
+		LockPaints();
+	}
+
+	[Fact]
+	public void RecommendedCarUnlocksAfterItsVideosAndClosingGoesBack()
+	{
+		// Back from a race (AdController.IsOver), the lowest locked recommended car is offered.
+		Garage(0, 10000, () =>
+		{
+			foreach (CarInfo c in CarInfoData.datas) c.IsLocked = c.Id != 0;
+			Info(1).Mvideotimes = 0;
+			AdController.IsOver = 1;
+		});
+		Assert.Equal("0/5", Text(Car + "poppush/count"));
+		for (int i = 1; i < 5; i++) Send(View, "WatchVideoAddtimes");
+		Assert.Equal("4/5", Text(Car + "poppush/count"));
+		Assert.True(Info(1).IsLocked);
+		Send(View, "WatchVideoAddtimes");
+		Assert.False(Info(1).IsLocked);
+		Assert.False(Active(Car + "poppush"));
+
+		Send(View, "closeRecommend");
+		Assert.Equal(0, CarInfoManager.CurrentCarId());
+		Assert.Equal("Camaro", Text(Car + "labelCarName"));
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void FreeCoinsAndNitrosByVideoOnEachScreen()
+	{
+		foreach (var (button, view) in new[] { ("btnGarage", "ViewCar(Clone)"), ("btnOffline", "ViewLevel(Clone)"), ("btnExam", "ViewExam(Clone)") })
+		{
+			FromMenu(button, () => { GameSettings.CountCoin = 1000; GameSettings.CountN2O = 1; });
+			Send(view, "OnclickBtnFreeCoin_2");
+			Send(view, "OnclickBtnFreeN20");
+			Assert.Equal(4000, GameSettings.CountCoin);
+			Assert.Equal("4000", Text(view + "/titleBar/btnCoin/label"));
+			Assert.Equal(3, GameSettings.CountN2O);
+			Assert.Equal("3", Text(view + "/titleBar/btnN2O/label"));
+		}
+		Send("ViewExam(Clone)", "OnclickBtnFreeCoin_2");
+		Assert.Equal(7000, GameSettings.CountCoin);
+
+		Garage(0, 1000);
+		Send(View, "OnclickBtnFreeCoin");
+		Assert.Equal("+3000", Text(Car + "rewardpopup/count"));
+		Assert.Equal("4000", Text(Car + "titleBar/btnCoin/label"));
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void ExamTicketIsBoughtOnceBeforeTheExamStarts()
+	{
+		foreach (bool bought in new[] { false, true })
+		{
+			FromMenu("btnExam", () =>
+			{
+				Info(0).IsLocked = false;
+				CarInfoManager.ChangeCarById(0);
+				if (bought) LevelInfoManager.SetExamBuyed(54);
+			});
+			Click("ViewExam(Clone)/viewScroll/itemGrid/exam0/btnSelect");
+			Engine.Run(0.5f);
+			Click(Car + "btnMain");
+			Engine.Run(1f);
+			Assert.Equal(bought ? 10000 : 10000 - ShopInfoData.datas[38].BuyInfo.Currency, GameSettings.CountCoin);
+			Assert.True(LevelInfoManager.IsExamBuyed(54));
+			Assert.Equal("LoadingScene", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void RestoreGetsNothingFromTheStoreAndUnlocksTheNamedCarOnItsAnswer()
+	{
+		FromMenu("btnSetting", () => Info(2).IsLocked = true);
+		Send("NewViewSetting(Clone)", "OnClickRestore");
+		Assert.Contains("SwiftSDK doRestore", Engine.TakeLog());
+		Assert.Null(ToastWidget.gos);
+		Assert.True(Info(2).IsLocked);
+
+		AdPayCallback.Instance.handleResult("1_com.speeddrifting.cityracing.cash7");
+		Assert.False(Info(2).IsLocked);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void PayWayToggleSwitchesThePluginAndKeepsTheChoice()
+	{
+		FromMenu("btnSetting", () => { });
+		const string way = "NewViewSetting(Clone)/panel/widgetPayway/";
+		Click(way + "widgetAlipayOn");
+		Assert.Equal(0, GameSettings.PayWay);
+		Assert.Equal(Payment.PAY_INTOUCH, Payment.CurrentPayWay);
+		Assert.NotNull(Payment.PayPlugin);
+		Click(way + "widgetAlipayOff");
+		Assert.Equal(1, GameSettings.PayWay);
+		Assert.Equal(Payment.current3rdPayID, Payment.CurrentPayWay);
+		Assert.Null(Payment.PayPlugin);
+	}
+
+	[Fact]
+	public void EveryRealMoneyRowHasAStoreNameAndAPayPoint()
+	{
+		BuyInfoModel.initgood();
+		foreach (ShopInfo info in ShopInfoData.datas.Where(s => s != null && s.BuyInfo.TypeCurrency == TypeInfoData.T_RMB))
+		{
+			Assert.NotEqual(string.Empty, BuyInfoModel.Getname(info.Id));
+			Assert.True(Payment.HasRMBPayPoint(info.Id));
+		}
+		Assert.All(BuyInfoModel.goods.Keys, id => Assert.Equal(0, ShopInfoData.datas[id].BuyInfo.TypeCurrency));
+	}
+
+	[Fact]
+	public void SuggestedCoinPackIsTheSmallestThatCoversTheLackElseTheLargest()
+	{
+		Assert.Equal(2000, ShopInfoManager.GetSuitedShopInfo("SHOP_COIN", 1).GoodAmountOrId);
+		Assert.Equal(35000, ShopInfoManager.GetSuitedShopInfo("SHOP_COIN", 15001).GoodAmountOrId);
+		Assert.Equal(60000, ShopInfoManager.GetSuitedShopInfo("SHOP_COIN", 90000).GoodAmountOrId);
+	}
+}
