@@ -12,7 +12,6 @@ public class CommonController : MonoBehaviour
         SceneConstant.ShowFirstScreen(this);
     }
 
-    // The car show turns the car only while no dialog covers the screen.
     public void EnableView()
     {
         carShowWidget.carShow.enabled = true;

@@ -27,7 +27,7 @@ public static class ShopInfoManager
         return info;
     }
 
-    // The pay channel 1024 needs setting up; this game's third-party pay way is 512.
+    // NewSettingView calls these for the third-party pay way 1024 only; this game's is 512.
     public static void PreparePayChannel()
     {
     }

@@ -112,6 +112,7 @@ public class BuyingTests
 		}
 		Assert.NotNull(GameObject.FindGameObjectWithTag("ObjPay"));
 		Assert.Null(Engine.LastException);
+		Payment.SetActivePlugin(Payment.current3rdPayID);
 	}
 
 	[Fact]
