@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class BuyingTests
 {
@@ -33,25 +34,11 @@ public class BuyingTests
 		});
 	}
 
-	static void Click(string path)
-	{
-		GameObject go = Engine.Find(path);
-		Assert.True(go.activeInHierarchy, path);
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener != null && listener.onClick != null) listener.onClick(go);
-		else go.SendMessage("OnClick");
-		Engine.Frame();
-	}
-
 	static void Send(string path, string method)
 	{
 		Engine.Find(path).SendMessage(method);
 		Engine.Run(0.6f);
 	}
-
-	static bool Active(string path) { return Engine.Find(path)?.activeInHierarchy == true; }
-
-	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
 
 	static CarInfo Info(int id) { return CarInfoManager.GetCarInfoById(id); }
 

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class CommonTests
 {
@@ -19,20 +20,6 @@ public class CommonTests
 		Click("UIRoot/Main/" + button);
 		Engine.Run(0.5f);
 	}
-
-	static void Click(string path)
-	{
-		GameObject go = Engine.Find(path);
-		Assert.True(go.activeInHierarchy, path);
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener != null && listener.onClick != null) listener.onClick(go);
-		else go.SendMessage("OnClick");
-		Engine.Frame();
-	}
-
-	static bool Active(string path) { return Engine.Find(path)?.activeInHierarchy == true; }
-
-	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
 
 	static string Sprite(string path) { return Engine.Find(path).GetComponent<UISprite>().spriteName; }
 

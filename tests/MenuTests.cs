@@ -4,6 +4,7 @@ using System.Reflection;
 using Saga.SDK;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class MenuTests
 {
@@ -26,18 +27,6 @@ public class MenuTests
 	{
 		return Menu(language, () => GameSettings.SignInDataTime = DateTime.Now.ToString("yyyy-MM-dd"));
 	}
-
-	static void Click(string path)
-	{
-		GameObject go = Engine.Find(path);
-		Assert.True(go.activeInHierarchy, path);
-		go.GetComponent<UIEventListener>().onClick(go);
-		Engine.Frame();
-	}
-
-	static bool Active(string path) { return Engine.Find(path)?.activeInHierarchy == true; }
-
-	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void LogoOpensTheMenuAfterFiveSeconds()

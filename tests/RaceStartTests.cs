@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Saga.SDK;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class RaceStartTests
 {
@@ -37,20 +38,6 @@ public class RaceStartTests
 		LevelInfoManager.SetSelectedLevelInfo(id);
 		Engine.LoadScene("LoadingScene");
 	}
-
-	static void Click(string path)
-	{
-		GameObject go = Engine.Find(path);
-		Assert.True(go.activeInHierarchy, path);
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener != null && listener.onClick != null) listener.onClick(go);
-		else go.SendMessage("OnClick");
-		Engine.Frame();
-	}
-
-	static bool Active(string path) { return Engine.Find(path).activeInHierarchy; }
-
-	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
 
 	static string S(int id, params object[] args) { return string.Format(i18n.GetString(id), args); }
 

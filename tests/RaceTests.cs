@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class RaceTests
 {
@@ -46,15 +47,6 @@ public class RaceTests
 		Engine.Run(2);
 		Assert.True(car.RaceFinished);
 	}
-
-	static void Click(string path)
-	{
-		GameObject go = Engine.Find(path);
-		go.GetComponent<UIEventListener>().onClick(go);
-		Engine.Frame();
-	}
-
-	static string Text(string path) { return Engine.Find(path).GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void RaceFromTheLoadingScreenShowsItsLapsAndRecordsTheFinishOnce()
