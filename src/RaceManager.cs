@@ -18,6 +18,11 @@ public class RaceManager : MonoBehaviour
 	private const float ROAD_WIDTH = 14f;
 	// Seconds the result shows before level selection opens.
 	private const float RESULT_TIME = 3f;
+	// Metres between the pickup lanes L, M and R.
+	private const float LANE = 4f;
+	// Metres between the hero and an opponent close ahead of it, and alongside it.
+	private const float NEAR = 10f;
+	private const float ALONGSIDE = 5f;
 
 	public static RaceManager instance;
 	public static LevelConfig levelConfig;
@@ -53,6 +58,8 @@ public class RaceManager : MonoBehaviour
 
 	public RaceStatus Status { get; private set; }
 	public GameObject Resource { get; private set; }
+	// Time checkpoints the hero has passed.
+	public int CheckPoints { get; private set; }
 
 	void Awake()
 	{
@@ -67,6 +74,7 @@ public class RaceManager : MonoBehaviour
 	void Start()
 	{
 		raceway.Build(levelConfig.track.Duration, ROAD_WIDTH, levelConfig.isReverse);
+		PlaceTriggers();
 
 		AIInfo[] ais = AIInfoManager.GetAIInfosByLevelId(RaceGhostManager.currentLevelInfo.Id);
 		cars = new WMCar[ais.Length + 1];
@@ -103,6 +111,7 @@ public class RaceManager : MonoBehaviour
 		if (Status == RaceStatus.Racing)
 		{
 			Rank();
+			DriveOpponents();
 
 			if (levelConfig.mode == RACE_MODE.TIME_LIMIT && racer.totalTime > levelConfig.timeLimits[2])
 			{
@@ -128,7 +137,9 @@ public class RaceManager : MonoBehaviour
 
 	public void OnPassLap(WMCar car)
 	{
-		if (car == racer && Status == RaceStatus.Racing)
+		if (car != racer)
+			((WMCar_AI)car).UpdateN2OCount();
+		else if (Status == RaceStatus.Racing)
 		{
 			lapFont.ShowLap(car.RaceFinished ? levelConfig.circles : car.currentLap);
 
@@ -225,19 +236,74 @@ public class RaceManager : MonoBehaviour
 		return Resources.Load("Prefab/Race/" + name) as GameObject;
 	}
 
+	// The track's nitro pickups in their lanes and its time checkpoints, as triggers.
+	private void PlaceTriggers()
+	{
+		TrackInfo track = levelConfig.track;
+		GameObject pickup = LoadPrefab("N2O");
+		GameObject checkPoint = LoadPrefab("CheckPoint");
+		for (int i = 0; i < track.N2OPoints.Length; i++)
+		{
+			if (track.N2OPoints[i] > 0)
+			{
+				foreach (char lane in track.N2OCounts[i])
+					Place(pickup, track.N2OPoints[i], ("LMR".IndexOf(lane) - 1) * LANE);
+			}
+			if (track.TimeCheckPoints[i] > 0)
+				Place(checkPoint, track.TimeCheckPoints[i], 0f);
+		}
+	}
+
+	private void Place(GameObject prefab, float distance, float side)
+	{
+		Instantiate(prefab, raceway.Point(distance, side), raceway.Facing(distance));
+	}
+
+	/// <summary>
+	/// Opponents fire their nitro by their rhythm; with the hero close behind, a blocker blocks it
+	/// (one that escapes followers gets out of its way instead), a side crasher hits it alongside.
+	/// The hero follows the nearest opponent it closes in on until it closes in on another.
+	/// </summary>
+	private void DriveOpponents()
+	{
+		WMCar ahead = null;
+		for (int i = 1; i < cars.Length; i++)
+		{
+			WMCar_AI ai = (WMCar_AI)cars[i];
+			AIInfo info = ai.register.vehicle.aiInfo;
+			float gap = ai.PassDistance - racer.PassDistance;
+			ai.AutoN2O();
+			if (gap > 0f && gap < NEAR)
+			{
+				if (ahead == null || ai.PassDistance < ahead.PassDistance)
+					ahead = ai;
+				if (info.AIBlock == 1 && info.AIUnfollow == 0)
+					ai.BlockCar(racer);
+			}
+			if (info.AICrush == 1 && Mathf.Abs(gap) < ALONGSIDE)
+				ai.HitCar(racer);
+		}
+		if (ahead != null)
+			racer.FollowCar(ahead);
+	}
+
 	public void EatNitro(GameObject nitro)
 	{
+		nitro.SetActive(false);
 	}
 
 	public void NextCheckPoint()
 	{
+		CheckPoints++;
 	}
 
 	public void Suspend()
 	{
+		Time.timeScale = 0f;
 	}
 
 	public void Continue()
 	{
+		Time.timeScale = 1f;
 	}
 }

@@ -62,6 +62,14 @@ public class i18n
         { StringDefine.POINT_ICON_FIRST_PLAY, "First play" }, { StringDefine.POINT_FIRST_PLAY, "First play reward" },
         { StringDefine.POINT_AMOUNT_OBTAINED, "IconObtained" }, { StringDefine.POINT_AMOUNT_NEW_RECORD, "IconNewRecord" },
         { StringDefine.DIALOG_BUY, "It costs {0} coins. Get {1}?" }, { StringDefine.BUTTON_CANCEL, "Cancel" },
+        // Tutorial tips (TutorialTipView in the race scene)
+        { 800, "Steering" }, { 801, "Tap left or right on the screen to steer" }, { 802, "In tilt mode, tilt the phone" },
+        { 803, "Overtaking" }, { 804, "Pass the other cars and finish first" }, { 805, "Keep to the road" },
+        { 806, "Nitro" }, { 807, "Tap the nitro to speed up" }, { 808, "Each tap uses one nitro" },
+        { 809, "Drift" }, { 810, "Steer hard at speed to drift" }, { 811, "A long drift fires a nitro" },
+        { 812, "Against the clock" }, { 813, "Finish before the time runs out" }, { 814, "Checkpoints mark the way" },
+        { 815, "Pickups" }, { 816, "Drive through the nitros on the road" }, { 817, "Each one fires at once" },
+        { 818, "Tap OK to drive on" },
     };
 
     public static SystemLanguage CurrentLanguage

@@ -92,7 +92,7 @@ namespace UnityEngine
                     if (Run(b, "Start") is IEnumerator routine) b.StartCoroutine(routine);
                 }
             }
-            Phase("FixedUpdate");
+            if (Time.timeScale > 0f) Phase("FixedUpdate");
             Triggers.Run();
             Phase("Update");
             Coroutine.Run(false);
