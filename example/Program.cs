@@ -13,15 +13,9 @@ public static class Program
 		if (args.Length > 0) language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[0], true);
 		Engine.Boot(typeof(Logo).Assembly, language);
 		Engine.LoadScene("Logo");
-		if (!Console.IsInputRedirected)
-		{
-			Engine.Run(10);
-			Screen();
-			return 0;
-		}
 		List<string> lines = new List<string>();
-		string line;
-		while ((line = Console.ReadLine()) != null) lines.Add(line);
+		if (Console.IsInputRedirected)
+			for (string line; (line = Console.ReadLine()) != null;) lines.Add(line);
 		if (lines.Count == 0)
 		{
 			Engine.Run(10);
@@ -37,7 +31,7 @@ public static class Program
 
 	static void Run(string line)
 	{
-		if (line.Length == 0 || line.StartsWith("#")) return;
+		if (line.Length == 0) return;
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (w[0])
 		{
@@ -62,7 +56,7 @@ public static class Program
 		return go != null && go.activeInHierarchy ? go : null;
 	}
 
-	/// <summary>A tap: the object's UIEventListener.onClick, else its OnClick.</summary>
+	// A tap: the object's UIEventListener.onClick, else its OnClick.
 	static void Click(string path)
 	{
 		GameObject go = Active(path);
@@ -73,7 +67,7 @@ public static class Program
 		Engine.Frame();
 	}
 
-	/// <summary>Calls a method on the object's components, as a button wired to it in a scene would.</summary>
+	// Calls a method on the object's components, as a button wired to it in a scene would.
 	static void Send(string path, string method)
 	{
 		GameObject go = Active(path);

@@ -11,7 +11,6 @@ public abstract class AbstractController : MonoBehaviour
 
     public void PushView(AbstractController controller)
     {
-        views.Remove(controller);
         views.Add(controller);
     }
 

@@ -18,9 +18,7 @@ public class ArchiveInfoManager
         return GetArchivementBySkillPoint(SkillPoint);
     }
 
-    /// <summary>
-    /// The highest rank whose skill points the given points reach; null when the table is empty.
-    /// </summary>
+    // The highest rank whose skill points the given points reach.
     public static ArchiveInfo GetArchivementBySkillPoint(int skillPoint)
     {
         ArchiveInfo archive = null;

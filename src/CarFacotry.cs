@@ -88,10 +88,7 @@ public class CarFacotry
         if (prefab != null)
         {
             GameObject car = CreateCarImp(prefab, position, rotation, (int)(GameLayer.Vehicle), paint);
-            if (autoDriver)
-                car.AddComponent<WMCar_AI>();
-            else
-                car.AddComponent<WMCar>();
+            if (autoDriver) car.AddComponent<WMCar_AI>(); else car.AddComponent<WMCar>();
             return car;
         }
 

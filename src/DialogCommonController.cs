@@ -12,16 +12,14 @@ public class DialogCommonController : AbstractController
     public LabelButtonWidget btnConfirm;
     public LabelButtonWidget btnCancel;
 
-    private UIEventListener.VoidDelegate delConfirm;
     private UIEventListener.VoidDelegate delCancel;
 
     public void Init(string title, string info, UIEventListener.VoidDelegate confirm, UIEventListener.VoidDelegate cancel)
     {
         labelTitle.text = title;
         labelInfo.text = info;
-        delConfirm = confirm;
         delCancel = cancel;
-        btnConfirm.SetDelegate(delConfirm);
+        btnConfirm.SetDelegate(confirm);
         btnConfirm.SetLabel(3);
         btnCancel.SetDelegate(Back);
         btnCancel.SetLabel(StringDefine.BUTTON_CANCEL);

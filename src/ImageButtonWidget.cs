@@ -32,7 +32,6 @@ public class ImageButtonWidget : AbstractWidget
         Disabled(true);
     }
 
-    // Greying and locking the button are not written yet; nothing calls them but LabelButtonWidget.
     public virtual void Disabled(bool changeColor)
     {
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves a panel between its place and other places; Pos is its local position.
+/// Moves a panel between its place and other places; Pos sets its local position.
 /// </summary>
 public class SwitchWidget : AbstractWidget
 {
@@ -17,7 +17,6 @@ public class SwitchWidget : AbstractWidget
 
     public Vector3 Pos
     {
-        get { return transform.localPosition; }
         set { transform.localPosition = value; }
     }
 }

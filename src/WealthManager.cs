@@ -5,9 +5,11 @@ using UnityEngine;
 /// </summary>
 public class WealthManager
 {
-    // AdPayCallback keeps "IsPrice" once a payment went through; such a player has the second level.
+    // AdPayCallback keeps it once a payment went through; such a player has the second level.
+    const string IS_PRICE = "IsPrice";
+
     public static int GetWealthLevel()
     {
-        return PlayerPrefs.GetString("IsPrice", string.Empty) == "true" ? 1 : 0;
+        return PlayerPrefs.GetString(IS_PRICE, string.Empty) == "true" ? 1 : 0;
     }
 }

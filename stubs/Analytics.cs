@@ -5,7 +5,7 @@ public static class UMengAnalytics
 {
     public static readonly List<(string id, string label)> Events = new List<(string id, string label)>();
 
-    public static void Event(string id, string label = null)
+    public static void Event(string id, string label)
     {
         Events.Add((id, label));
     }

@@ -29,8 +29,8 @@ namespace Saga.SDK
 
     public static class OnlineService
     {
-        public const int STATUS_OK = 0;
-        public const int STATUS_BLACK = -1;
+        const int STATUS_OK = 0;
+        const int STATUS_BLACK = -1;
 
         // Copies of the records taken, each with its race id.
         public static readonly List<EntityRecord> Records = new List<EntityRecord>();

@@ -1,7 +1,7 @@
 // Stand-in for the SyleTec asset bundle library: NewSettingView imports its namespace and uses nothing from it.
 namespace SyleTec.AssetsBundle
 {
-    public static class AssetsBundlePlaceholder
+    static class AssetsBundlePlaceholder
     {
     }
 }

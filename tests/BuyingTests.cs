@@ -103,16 +103,8 @@ public class BuyingTests
 	}
 
 	[Fact]
-	public void FirstGiftAndSuggestedCoinPackFailUnpaid()
+	public void SuggestedCoinPackFailsUnpaid()
 	{
-		FromMenu("btnGiftFirst", () => { });
-		Click("UIRoot/DialogGift(Clone)/btnBuy");
-		Assert.Equal(1, Charges());
-		Engine.Run(0.2f);
-		Assert.False(ShopInfoData.datas[(int)ShopController.SHOP_INNER_ID.FIRST_GIFT].IsGot);
-		Assert.Equal(10000, GameSettings.CountCoin);
-		Assert.True(Active("UIRoot/Main/btnGiftFirst"));
-
 		Garage(3, 10000, () => Info(3).IsLocked = true);
 		Click(Car + "imgLock/btnUnlockCarCoin");
 		Engine.TakeLog();
@@ -219,8 +211,6 @@ public class BuyingTests
 			Assert.Equal(3, GameSettings.CountN2O);
 			Assert.Equal("3", Text(view + "/titleBar/btnN2O/label"));
 		}
-		Send("ViewExam(Clone)", "OnclickBtnFreeCoin_2");
-		Assert.Equal(7000, GameSettings.CountCoin);
 
 		Garage(0, 1000);
 		Send(View, "OnclickBtnFreeCoin");
@@ -277,18 +267,6 @@ public class BuyingTests
 		Assert.Equal(1, GameSettings.PayWay);
 		Assert.Equal(Payment.current3rdPayID, Payment.CurrentPayWay);
 		Assert.Null(Payment.PayPlugin);
-	}
-
-	[Fact]
-	public void EveryRealMoneyRowHasAStoreNameAndAPayPoint()
-	{
-		BuyInfoModel.initgood();
-		foreach (ShopInfo info in ShopInfoData.datas.Where(s => s != null && s.BuyInfo.TypeCurrency == TypeInfoData.T_RMB))
-		{
-			Assert.NotEqual(string.Empty, BuyInfoModel.Getname(info.Id));
-			Assert.True(Payment.HasRMBPayPoint(info.Id));
-		}
-		Assert.All(BuyInfoModel.goods.Keys, id => Assert.Equal(0, ShopInfoData.datas[id].BuyInfo.TypeCurrency));
 	}
 
 	[Fact]

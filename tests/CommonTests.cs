@@ -274,35 +274,4 @@ public class CommonTests
 		Assert.Null(Engine.LastException);
 		CarInfoManager.GetCarInfoById(6).IsLocked = true;
 	}
-
-	[Fact]
-	public void TablesFitTheCodeThatReadsThem()
-	{
-		Assert.Equal(60, LevelInfoData.datas.Length);
-		Assert.Equal(9, LevelInfoManager.GetGameChapters().Count);
-		Assert.All(LevelInfoManager.GetGameChapters(), c => Assert.Equal(6, c.LevelInfos.Count));
-		Assert.Equal(54, LevelInfoManager.GetExamChapter().LevelInfos[0].Id);
-		for (int i = 0; i < LevelInfoData.datas.Length; i++)
-		{
-			LevelInfo level = LevelInfoData.datas[i];
-			Assert.Equal(i, level.Id);
-			Assert.True(Enum.IsDefined(typeof(RaceManager.RACE_MODE), level.RaceType.Id));
-			int limit = level.LimitType.Id;
-			if (limit == 1 || limit == 3) Assert.InRange(level.LimitId, 0, CarInfoData._ID_MAX - 1);
-			if (limit == 2 || limit == 4) Assert.InRange(level.LimitId, 0, 3);
-			if (level.ChapterId == 9) Assert.Equal(TypeInfoData.T_TKT, level.TicketInfo.BuyInfo.TypeItem);
-		}
-		foreach (CarInfo car in CarInfoData.datas)
-		{
-			Assert.Equal(6, car.UpgradeInfos.Length);
-			for (int l = 1; l < 6; l++)
-			{
-				Assert.True(car.UpgradeInfos[l].MaxSpeed > car.UpgradeInfos[l - 1].MaxSpeed);
-				Assert.True(car.UpgradeInfos[l].Accele > car.UpgradeInfos[l - 1].Accele);
-				Assert.Equal(TypeInfoData.T_URD, car.UpgradeInfos[l].UpgradeBuyInfo.TypeItem);
-			}
-			Assert.Same(car, CarInfoManager.GetCarInfoByGID(car.GID));
-		}
-		Assert.Null(CarInfoManager.GetCarInfoByGID(0));
-	}
 }

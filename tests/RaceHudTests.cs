@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static RaceTests;
 using static TestGame;
 
 public class RaceHudTests
@@ -8,31 +9,9 @@ public class RaceHudTests
 	const string H = "Race/HUD/";
 	const string T = H + "tutorial/";
 
-	// A level picked as LevelController.ShowCarSelectInvoke does, then its race scene.
-	static RaceManager Race(int levelId)
-	{
-		LevelInfoManager.SetSelectedLevelInfo(levelId);
-		LevelInfo level = RaceGhostManager.currentLevelInfo = LevelInfoManager.GetSelectedLevelInfo();
-		VehicleInfo hero = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
-		RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(level, hero), hero, AIInfoManager.GetAIInfosByLevelId(levelId).Length + 1, true);
-		Engine.LoadScene("RaceScene");
-		Engine.Run(2);
-		return RaceManager.instance;
-	}
-
 	static WMCar_AI Rhythm(string rhythm)
 	{
 		return Object.FindObjectsOfType(typeof(WMCar_AI)).Cast<WMCar_AI>().First(ai => ai.register.vehicle.aiInfo.AIRhythmType == rhythm);
-	}
-
-	static WMWayKnow Way(WMCar car) { return car.GetComponent<WMWayKnow>(); }
-
-	// Puts a car on the middle of the road at a distance of the lap.
-	static void Put(WMCar car, float distance, int lap = 0)
-	{
-		car.transform.position = RaceManager.instance.raceway.Point(distance, 0f);
-		Way(car).lap = lap;
-		Way(car).lapDistance = distance;
 	}
 
 	// Metres driven in the next second.
@@ -89,7 +68,7 @@ public class RaceHudTests
 		Assert.All(pickups, p => Assert.Equal(12, p.layer));
 		Assert.Equal(3, Engine.Roots.Count(g => g.name == "CheckPoint(Clone)" && g.layer == 13));
 
-		Put(hero, 1090f);
+		Put(hero, 0, 1090f);
 		Engine.Run(1);
 		GameObject eaten = pickups.Single(p => !p.activeSelf);
 		Assert.Equal(race.raceway.Point(1100f, 0f), eaten.transform.position);
@@ -99,11 +78,11 @@ public class RaceHudTests
 		Assert.False(hero.IsPowerNtroActived(1));
 
 		Assert.Equal(0, race.CheckPoints);
-		Put(hero, 820f);
+		Put(hero, 0, 820f);
 		Engine.Run(1);
 		Assert.Equal(1, race.CheckPoints);
 		WMCar ai = Rhythm("Surpass");
-		Put(ai, 1680f);
+		Put(ai, 0, 1680f);
 		Engine.Run(1);
 		Assert.True(ai.PassDistance > 1692f);
 		Assert.Equal(1, race.CheckPoints);
@@ -137,13 +116,13 @@ public class RaceHudTests
 		TestGame.Start();
 		WMCar hero = Race(3).racer;
 		WMCar_AI lead = Rhythm("Lead"), stale = Rhythm("Stale");
-		Put(stale, 300f);
-		Put(hero, 250f);
+		Put(stale, 0, 300f);
+		Put(hero, 0, 250f);
 		Engine.Run(3.5f);
 		Assert.True(lead.IsPowerNtroActived(2));
 		Assert.False(stale.IsPowerNtroActived(2));
 
-		Put(hero, Way(stale).lapDistance + 20f);
+		Put(hero, 0, Way(stale).lapDistance + 20f);
 		Engine.Run(0.1f);
 		Assert.True(stale.IsPowerNtroActived(2));
 		Assert.Null(Engine.LastException);
@@ -160,7 +139,7 @@ public class RaceHudTests
 		Engine.Run(11);
 		Assert.False(lead.IsPowerNtroActived(2));
 
-		Put(lead, race.raceway.RoadLength - 5f, -1);
+		Put(lead, -1, race.raceway.RoadLength - 5f);
 		Engine.Run(1);
 		Assert.True(lead.IsPowerNtroActived(2));
 		Assert.Null(Engine.LastException);

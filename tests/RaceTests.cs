@@ -19,7 +19,7 @@ public class RaceTests
 	}
 
 	// The race scene loaded straight after the pick, skipping the loading screen.
-	static RaceManager Race(int levelId)
+	internal static RaceManager Race(int levelId)
 	{
 		Pick(levelId);
 		Engine.LoadScene("RaceScene");
@@ -29,10 +29,10 @@ public class RaceTests
 
 	static WMCar_AI Opponent() { return Object.FindObjectOfType<WMCar_AI>(); }
 
-	static WMWayKnow Way(WMCar car) { return car.GetComponent<WMWayKnow>(); }
+	internal static WMWayKnow Way(WMCar car) { return car.GetComponent<WMWayKnow>(); }
 
 	// Puts a car on the middle of the road, at a distance of the given lap.
-	static void Put(WMCar car, int lap, float distance)
+	internal static void Put(WMCar car, int lap, float distance)
 	{
 		car.transform.position = RaceManager.instance.raceway.Point(distance, 0f);
 		Way(car).lap = lap;

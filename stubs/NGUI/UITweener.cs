@@ -1,55 +1,32 @@
-// Stand-in for NGUI's tweens (UITweener, TweenPosition, TweenAlpha, TweenColor, TweenVolume): linear, driven by Update.
+// Stand-in for NGUI's tweens (UITweener, TweenPosition, TweenAlpha, TweenColor, TweenVolume): linear, played once, driven by Update.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public Style style = Style.Once;
     public float duration = 1f;
     float mFactor;
-    float mDirection = 1f;
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-    // Moves the factor toward the end of the play direction; a Once tween disables itself when it gets there.
+    // Moves the factor toward 1; the tween disables itself when it gets there.
     protected void Update()
     {
-        mFactor += mDirection * (duration > 0f ? Time.deltaTime / duration : 1f);
-        if (style == Style.Loop)
+        mFactor += duration > 0f ? Time.deltaTime / duration : 1f;
+        if (mFactor > 1f)
         {
-            mFactor = Mathf.Repeat(mFactor, 1f);
-        }
-        else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-        {
-            mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
-            mDirection = -mDirection;
-        }
-        else if (mFactor > 1f || mFactor < 0f)
-        {
-            mFactor = Mathf.Clamp01(mFactor);
+            mFactor = 1f;
             enabled = false;
         }
-        OnUpdate(Mathf.Clamp01(mFactor));
+        OnUpdate(mFactor);
     }
 
     protected abstract void OnUpdate(float factor);
 
     public void Reset()
     {
-        mFactor = mDirection < 0f ? 1f : 0f;
+        mFactor = 0f;
         OnUpdate(mFactor);
     }
 
-    public void Play(bool forward)
-    {
-        mDirection = forward ? 1f : -1f;
-        enabled = true;
-    }
-
-    public void PlayForward() { Play(true); }
-
-    public void PlayReverse() { Play(false); }
+    public void PlayForward() { enabled = true; }
 }
 
 public class TweenPosition : UITweener

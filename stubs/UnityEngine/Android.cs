@@ -1,4 +1,4 @@
-// Stands in for Unity's Android bridge: records the calls as "class.method(args)", answers nothing.
+// Stands in for Unity's Android bridge: records the calls made through it and returns nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,8 +9,12 @@ namespace UnityEngine
     {
         public static readonly List<string> Calls = new List<string>();
         readonly string className;
+
         public AndroidJavaClass(string className) { this.className = className; }
-        public void CallStatic(string method, params object[] args) =>
+
+        public void CallStatic(string method, params object[] args)
+        {
             Calls.Add(className + "." + method + "(" + string.Join(", ", args) + ")");
+        }
     }
 }

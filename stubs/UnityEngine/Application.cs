@@ -1,23 +1,15 @@
 // Stands in for UnityEngine.Application, AsyncOperation, RuntimePlatform and SystemLanguage.
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
+    public enum RuntimePlatform { WindowsEditor, IPhonePlayer, Android }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown
-    }
+    public enum SystemLanguage { English, Chinese }
 
     public class AsyncOperation : YieldInstruction
     {
         internal string level;
         internal int steps;
 
-        public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
     }
@@ -27,7 +19,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get; internal set; }
         public static string loadedLevelName { get; internal set; }
-        public static bool isPlaying { get { return true; } }
 
         // Takes effect at the start of the next frame.
         public static void LoadLevel(string name) { Engine.pendingLevel = name; }
@@ -39,7 +30,5 @@ namespace UnityEngine
         }
 
         public static void Quit() { Engine.QuitRequested = true; }
-
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 }

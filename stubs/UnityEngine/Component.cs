@@ -1,6 +1,5 @@
 // Stands in for UnityEngine.Component, Behaviour and MonoBehaviour (coroutines, Invoke).
 using System.Collections;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -12,20 +11,12 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public Rigidbody rigidbody { get { return go.GetComponent<Rigidbody>(); } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
-        public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(System.Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -49,31 +40,17 @@ namespace UnityEngine
         // Lifecycle state kept by the frame loop: Awake ran, OnEnable ran (live and enabled), Start ran.
         internal bool awoken, running, started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            var m = Engine.Method(GetType(), methodName, value == null ? 0 : 1);
-            var r = m == null ? null : Engine.Call(this, m, m.GetParameters().Length == 0 ? new object[0] : new[] { value }) as IEnumerator;
-            if (r != null) return Coroutine.Start(this, r, methodName);
+            var m = Engine.Method(GetType(), methodName, 0);
+            var r = m == null ? null : Engine.Call(this, m, new object[0]) as IEnumerator;
+            if (r != null) return Coroutine.Start(this, r);
             Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
             return null;
         }
 
-        public void StopCoroutine(string methodName) { Coroutine.Stop(c => c.owner == this && c.method == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Coroutine.Stop(c => c == routine); }
-        public void StopAllCoroutines() { Coroutine.Stop(c => c.owner == this); }
-
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, 0f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return Engine.invokes.Any(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
     }
 }

@@ -20,20 +20,19 @@ namespace UnityEngine
         internal static readonly List<Coroutine> all = new List<Coroutine>();
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string method;
         object wait;
         int frame;
         bool atEnd, done;
         double until;
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.go.Live || !owner.go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine, method = method };
+            var c = new Coroutine { owner = owner, routine = routine };
             all.Add(c);
             c.Step();
             return c;
@@ -48,34 +47,24 @@ namespace UnityEngine
         {
             try
             {
-                if (!routine.MoveNext()) { Finish(); return; }
+                if (!routine.MoveNext()) { done = true; return; }
             }
             catch (Exception e)
             {
                 Engine.Report(e);
-                Finish();
+                done = true;
                 return;
             }
             wait = routine.Current;
             frame = Time.frames;
             atEnd = Engine.endOfFrame;
             if (wait is WaitForSeconds w) until = Time.now + w.seconds;
-            else if (wait is IEnumerator nested) wait = Start(owner, nested, null);
-        }
-
-        // Coroutines waiting for this one resume at once, as in Unity.
-        void Finish()
-        {
-            done = true;
-            foreach (var c in all.ToArray()) if (!c.done && c.wait == this) c.Step();
         }
 
         bool Ready(bool endOfFrame)
         {
             if (wait is WaitForEndOfFrame) return endOfFrame && (Time.frames > frame || !atEnd);
             if (endOfFrame) return false;
-            if (wait is Coroutine c) return c.done;
-            if (wait is AsyncOperation op) return op.isDone;
             return Time.frames > frame && (!(wait is WaitForSeconds) || Time.now >= until - 1e-5);
         }
 

@@ -1,5 +1,4 @@
 // Stands in for UnityEngine.Debug: log lines are kept for Engine.TakeLog.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,12 +10,6 @@ namespace UnityEngine
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
         public static void Log(object message) { lines.Add(Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { lines.Add("Warning: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { lines.Add("Error: " + Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { lines.Add("Exception: " + Engine.Describe(exception)); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
     }
 }

@@ -17,13 +17,11 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double due;
-            public float rate;
         }
 
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
-        static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static Assembly game;
         internal static string pendingLevel;
@@ -71,7 +69,6 @@ namespace UnityEngine
                 {
                     loading = null;
                     op.progress = 1f;
-                    op.isDone = true;
                     pendingLevel = op.level;
                 }
             }
@@ -99,9 +96,8 @@ namespace UnityEngine
             foreach (var i in invokes.ToArray())
             {
                 if (!invokes.Contains(i) || i.due > Time.now + 1e-5) continue;
-                if (i.rate > 0f) i.due += i.rate;
-                else invokes.Remove(i);
-                if (!i.owner) { invokes.Remove(i); continue; }
+                invokes.Remove(i);
+                if (!i.owner) continue;
                 var m = Method(i.owner.GetType(), i.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
                 else Call(i.owner, m, null);
@@ -232,9 +228,9 @@ namespace UnityEngine
             if (!active) Coroutine.Stop(c => c.owner == b);
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
         {
-            invokes.Add(new Invocation { owner = owner, method = method, due = Time.now + delay, rate = rate });
+            invokes.Add(new Invocation { owner = owner, method = method, due = Time.now + delay });
         }
 
         internal static void Destroy(Object obj, float delay)
@@ -294,7 +290,7 @@ namespace UnityEngine
         {
             var comps = new List<Component>();
             var copy = CloneObject(src, map, comps);
-            foreach (var c in comps) CopyFields(c, map, 0);
+            foreach (var c in comps) CopyFields(c, map);
             return copy;
         }
 
@@ -323,8 +319,8 @@ namespace UnityEngine
             return go;
         }
 
-        // Re-points references into the copied hierarchy; arrays, lists and [Serializable] classes are copied.
-        static void CopyFields(object obj, Dictionary<object, object> map, int depth)
+        // Re-points references into the copied hierarchy; arrays and lists are copied.
+        static void CopyFields(object obj, Dictionary<object, object> map)
         {
             for (var t = obj.GetType(); t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(All))
@@ -332,36 +328,29 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     if (ft.IsPrimitive || ft.IsEnum || ft == typeof(string)) continue;
                     var v = f.GetValue(obj);
-                    var n = CopyValue(v, map, depth);
+                    var n = CopyValue(v, map);
                     if (!ReferenceEquals(v, n)) f.SetValue(obj, n);
                 }
         }
 
-        static object CopyValue(object v, Dictionary<object, object> map, int depth)
+        static object CopyValue(object v, Dictionary<object, object> map)
         {
-            if (v is null || depth > 6) return v;
+            if (v is null) return v;
             if (v is Object o) return map.TryGetValue(o, out var n) ? n : v;
             if (v is Array a)
             {
                 var copy = (Array)a.Clone();
                 var et = a.GetType().GetElementType();
                 if (!et.IsPrimitive && !et.IsEnum && et != typeof(string))
-                    for (int i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i), map, depth + 1), i);
+                    for (int i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i), map), i);
                 return copy;
             }
             var t = v.GetType();
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var l = (IList)Activator.CreateInstance(t);
-                foreach (var x in (IList)v) l.Add(CopyValue(x, map, depth + 1));
+                foreach (var x in (IList)v) l.Add(CopyValue(x, map));
                 return l;
-            }
-            if (t.IsClass && !(v is Delegate) && t.IsDefined(typeof(SerializableAttribute), false)
-                && (t.Assembly == game || t.Assembly == typeof(Object).Assembly))
-            {
-                var c = memberwiseClone.Invoke(v, null);
-                CopyFields(c, map, depth + 1);
-                return c;
             }
             return v;
         }

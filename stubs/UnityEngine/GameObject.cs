@@ -50,15 +50,11 @@ namespace UnityEngine
             Engine.Sync(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            var c = Attach(type);
+            var c = Attach(typeof(T));
             if (c is MonoBehaviour b) Engine.Sync(b);
-            return c;
+            return (T)c;
         }
 
         internal Component Attach(Type type)
@@ -73,16 +69,9 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return comps.FirstOrDefault(type.IsInstanceOfType); }
 
-        public Component GetComponent(string type) { return comps.FirstOrDefault(c => c.GetType().Name == type); }
-
         public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return Tree(includeInactive).SelectMany(g => g.comps.OfType<T>()).FirstOrDefault();
-        }
+        public T GetComponentInChildren<T>() { return Tree(false).SelectMany(g => g.comps.OfType<T>()).FirstOrDefault(); }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
@@ -122,11 +111,10 @@ namespace UnityEngine
                 foreach (var c in comps.ToArray())
                 {
                     if (!(c is MonoBehaviour)) continue;
-                    var m = Engine.Method(c.GetType(), methodName, value == null ? 0 : 1)
-                        ?? Engine.Method(c.GetType(), methodName, value == null ? 1 : 0);
+                    var m = Engine.Method(c.GetType(), methodName, value == null ? 0 : 1);
                     if (m == null) continue;
                     found = true;
-                    Engine.Call(c, m, m.GetParameters().Length == 0 ? new object[0] : new[] { value });
+                    Engine.Call(c, m, value == null ? new object[0] : new[] { value });
                 }
             if (!found && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -150,11 +138,9 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
+        public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Engine.Roots.SelectMany(r => r.Tree(false)).Where(g => g.tag == tag).ToArray();
+            return Engine.Roots.SelectMany(r => r.Tree(false)).FirstOrDefault(g => g.tag == tag);
         }
     }
 }

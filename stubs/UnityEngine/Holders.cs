@@ -1,5 +1,4 @@
-// Stands in for Unity's audio, camera, animation, renderer, particle, mesh and screen types:
-// plain holders of the values the game sets and reads.
+// Stands in for Unity's audio, camera, animation, renderer, particle, mesh and screen types: plain value holders.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,21 +9,17 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Vector2 mainTextureOffset;
-        public void SetColor(string name, Color color) => colors[name] = color;
-        public Color GetColor(string name) => colors.TryGetValue(name, out var c) ? c : default;
+        public void SetColor(string name, Color color) { }
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f, pitch = 1f;
-        public bool loop, mute, isPlaying;
+        public float volume = 1f;
+        public bool mute, isPlaying;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class AudioListener : Behaviour { }
@@ -58,8 +53,7 @@ namespace UnityEngine
     {
         public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
         public Vector3 localVelocity, worldVelocity;
-        public int particleCount;
-        public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) => particleCount++;
+        public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) { }
     }
 
     public struct WheelHit

@@ -3,17 +3,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Stationary, Ended }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape }
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
-        public Vector2 deltaPosition { get; internal set; }
         public TouchPhase phase { get; internal set; }
-        public int tapCount { get; internal set; }
     }
 
     public static class Input
@@ -21,11 +18,9 @@ namespace UnityEngine
         static readonly Queue<Touch> queued = new Queue<Touch>();
         static Touch[] current = new Touch[0];
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-        static Vector2 last;
 
         public static Vector3 acceleration { get; internal set; }
         public static int touchCount { get { return current.Length; } }
-        public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static Touch GetTouch(int index) { return current[index]; }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
@@ -33,9 +28,7 @@ namespace UnityEngine
 
         internal static void Queue(float x, float y, TouchPhase phase)
         {
-            var p = new Vector2(x, y);
-            queued.Enqueue(new Touch { position = p, deltaPosition = phase == TouchPhase.Began ? Vector2.zero : p - last, phase = phase, tapCount = 1 });
-            last = p;
+            queued.Enqueue(new Touch { position = new Vector2(x, y), phase = phase });
         }
 
         internal static void NextFrame()

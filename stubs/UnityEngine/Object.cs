@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Object: names, ids, Unity null, Destroy, Instantiate, FindObjectOfType.
+// Stands in for UnityEngine.Object: names, Unity null, Destroy, Instantiate, FindObjectOfType.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,14 +7,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int lastId;
-        int id = ++lastId;
         string objName;
         internal bool destroyed;
 
         public virtual string name { get { return objName; } set { objName = value; } }
-
-        public int GetInstanceID() { return id; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -26,12 +22,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
 
-        internal Object Copy()
-        {
-            var c = (Object)MemberwiseClone();
-            c.id = ++lastId;
-            return c;
-        }
+        internal Object Copy() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object obj, float t = 0f) { Engine.Destroy(obj, t); }
 
@@ -65,15 +56,13 @@ namespace UnityEngine
             copy.name = src.name + "(Clone)";
             var t = copy.transform;
             if (position.HasValue) { t.localPosition = position.Value; t.localRotation = rotation; }
-            else if (!(src.transform.parentT is null)) { t.localPosition = src.transform.position; t.localRotation = src.transform.rotation; }
+            else { t.localPosition = src.transform.position; t.localRotation = src.transform.rotation; }
             Engine.Register(copy);
             Engine.Sync(copy);
             return (Object)map[original];
         }
 
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectsOfType(typeof(T)).FirstOrDefault(); }
 
         public static Object[] FindObjectsOfType(Type type)
         {

@@ -21,16 +21,14 @@ namespace UnityEngine
             public readonly List<KeyValuePair<string, string>> sets = new List<KeyValuePair<string, string>>();
         }
 
-        // State of one build: fields listed as null, listed references (resolved when wiring), objects made by wiring.
+        // State of one build: fields listed as null, listed references (resolved when wiring).
         sealed class Build
         {
             public readonly HashSet<(Component, string)> nulls = new HashSet<(Component, string)>();
             public readonly List<(Component comp, MemberInfo member, string path)> refs = new List<(Component, MemberInfo, string)>();
-            public readonly Dictionary<GameObject, int> made = new Dictionary<GameObject, int>();
         }
 
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        const int MaxDepth = 4;
         static readonly Dictionary<string, Node> nodes = new Dictionary<string, Node>();
         static readonly Node top = new Node();
         static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
@@ -186,11 +184,10 @@ namespace UnityEngine
             return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || (t.IsArray && IsRef(t.GetElementType()));
         }
 
-        // int, float, bool, string, enum name, comma lists for arrays and vectors/colours, a named asset for asset fields.
+        // int, float, bool, string, comma lists for arrays and vectors, a named asset for asset fields.
         static object Value(string s, Type t)
         {
             if (t == typeof(string)) return s;
-            if (t.IsEnum) return Enum.Parse(t, s, true);
             if (t.IsPrimitive) return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
             var parts = s.Split(',');
             if (t.IsArray)
@@ -213,19 +210,10 @@ namespace UnityEngine
             return v;
         }
 
-        // A listed reference: a path under the root ("name", "a/b", or starting with the root's name), else a live object's full path.
+        // A listed reference: a path under the root ("name" or "a/b").
         static object Resolve(GameObject root, string path, Type t)
         {
-            if (t.IsArray)
-            {
-                var parts = path.Split(',');
-                var a = Array.CreateInstance(t.GetElementType(), parts.Length);
-                for (int i = 0; i < parts.Length; i++) a.SetValue(Resolve(root, parts[i].Trim(), t.GetElementType()), i);
-                return a;
-            }
-            var found = root.transform.Find(path)
-                ?? (path == root.name ? root.transform : path.StartsWith(root.name + "/") ? root.transform.Find(path.Substring(root.name.Length + 1)) : null)
-                ?? Engine.Find(path)?.transform;
+            var found = root.transform.Find(path);
             if (found is null) throw new FormatException("no object " + path);
             var r = t == typeof(GameObject) ? found.go : (object)found.go.GetComponent(t);
             return r ?? throw new FormatException(path + " has no " + t.Name);
@@ -234,7 +222,6 @@ namespace UnityEngine
         // Fills the still-empty serialized references of this object's components, then its children's.
         static void Wire(GameObject go, GameObject root, Build b)
         {
-            b.made.TryGetValue(go, out var depth);
             foreach (var c in go.comps.ToArray())
             {
                 foreach (var r in b.refs.Where(r => r.comp == c).ToList())
@@ -244,8 +231,8 @@ namespace UnityEngine
                 {
                     if (b.nulls.Contains((c, f.Name))) continue;
                     var v = f.GetValue(c);
-                    if (f.FieldType.IsArray) f.SetValue(c, WireArray(go, f.Name, f.FieldType.GetElementType(), (Array)v, b));
-                    else if (v is null) f.SetValue(c, Find(go, f.Name, f.FieldType, depth, b));
+                    if (f.FieldType.IsArray) f.SetValue(c, WireArray(go, f.Name, f.FieldType.GetElementType(), (Array)v));
+                    else if (v is null) f.SetValue(c, Find(go, f.Name, f.FieldType));
                 }
             }
             foreach (var t in go.transform.children.ToArray()) Wire(t.go, root, b);
@@ -262,7 +249,7 @@ namespace UnityEngine
             return serialized[type] = list.ToArray();
         }
 
-        static object Find(GameObject go, string name, Type t, int depth, Build b)
+        static object Find(GameObject go, string name, Type t)
         {
             var child = Named(go, name);
             if (!(child is null)) return Holding(child, t);
@@ -272,14 +259,12 @@ namespace UnityEngine
                     var c = p.go.GetComponent(t);
                     if (!(c is null)) return c;
                 }
-            if (depth >= MaxDepth || !Creatable(t)) return null;
             var made = new GameObject(name, true);
             Adopt(go.transform, made);
-            b.made[made] = depth + 1;
             return t == typeof(GameObject) ? made : (object)made.Attach(t);
         }
 
-        static Array WireArray(GameObject go, string name, Type t, Array old, Build b)
+        static Array WireArray(GameObject go, string name, Type t, Array old)
         {
             var found = new List<object>();
             for (GameObject child; !((child = Named(go, name + found.Count)) is null);) found.Add(Holding(child, t));
@@ -304,14 +289,7 @@ namespace UnityEngine
 
         static object Holding(GameObject go, Type t)
         {
-            if (t == typeof(GameObject)) return go;
-            return go.GetComponent(t) ?? (Creatable(t) ? go.Attach(t) : null);
-        }
-
-        static bool Creatable(Type t)
-        {
-            return t == typeof(GameObject) || (!t.IsAbstract && t != typeof(Component) && t != typeof(Behaviour)
-                && t != typeof(MonoBehaviour) && t != typeof(Transform));
+            return t == typeof(GameObject) ? go : go.GetComponent(t);
         }
     }
 }

@@ -29,60 +29,33 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
 
         // World box around the collider (a collider without a size is a unit box).
-        public virtual Bounds bounds { get { return Box(Vector3.zero, Vector3.one); } }
+        public virtual Bounds bounds { get { return Box(Vector3.one); } }
 
-        public Rigidbody attachedRigidbody
-        {
-            get
-            {
-                for (var t = transform; !(t is null); t = t.parentT)
-                {
-                    var r = t.go.GetComponent<Rigidbody>();
-                    if (!(r is null)) return r;
-                }
-                return null;
-            }
-        }
-
-        protected Bounds Box(Vector3 center, Vector3 size)
+        protected Bounds Box(Vector3 size)
         {
             var e = Vector3.Scale(transform.lossyScale, size) * 0.5f;
             var r = transform.rotation;
             Vector3 a = r * new Vector3(e.x, 0f, 0f), b = r * new Vector3(0f, e.y, 0f), c = r * new Vector3(0f, 0f, e.z);
             var half = new Vector3(Math.Abs(a.x) + Math.Abs(b.x) + Math.Abs(c.x),
                 Math.Abs(a.y) + Math.Abs(b.y) + Math.Abs(c.y), Math.Abs(a.z) + Math.Abs(b.z) + Math.Abs(c.z));
-            return new Bounds(transform.TransformPoint(center), half * 2f);
+            return new Bounds(transform.position, half * 2f);
         }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
-        public override Bounds bounds { get { return Box(center, size); } }
+        public override Bounds bounds { get { return Box(size); } }
     }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public Vector3 centerOfMass;
-        public float mass = 1f;
-        public bool isKinematic;
         public bool useGravity = true;
-
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-        public void AddForce(Vector3 force) { velocity += force * (Time.fixedDeltaTime / mass); }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
     }
 
     // Each frame: a Rigidbody whose colliders overlap another object's trigger gets OnTriggerEnter once per entry.
@@ -93,11 +66,11 @@ namespace UnityEngine
         internal static void Run()
         {
             var live = Engine.Roots.SelectMany(r => r.Tree(false)).ToList();
-            var triggers = live.SelectMany(g => g.comps.OfType<Collider>()).Where(c => c.enabled && c.isTrigger).ToList();
+            var triggers = live.SelectMany(g => g.comps.OfType<Collider>()).Where(c => c.isTrigger).ToList();
             var now = new HashSet<(Rigidbody, Collider)>();
             foreach (var rb in live.SelectMany(g => g.comps.OfType<Rigidbody>()).ToList())
             {
-                var own = rb.GetComponentsInChildren<Collider>().Where(c => c.enabled).ToList();
+                var own = rb.GetComponentsInChildren<Collider>();
                 foreach (var t in triggers)
                 {
                     if (!rb || !t || t.transform.IsChildOf(rb.transform)) continue;

@@ -9,12 +9,8 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, GameObject> templates = new Dictionary<string, GameObject>();
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
         // The template object at this path of the object list (built once, outside any scene); null if none.
-        public static Object Load(string path, Type systemTypeInstance)
+        public static Object Load(string path)
         {
             if (!templates.TryGetValue(path, out var go))
             {
@@ -22,8 +18,7 @@ namespace UnityEngine
                 if (go is null) return null;
                 templates[path] = go;
             }
-            if (systemTypeInstance.IsInstanceOfType(go)) return go;
-            return typeof(Component).IsAssignableFrom(systemTypeInstance) ? go.GetComponent(systemTypeInstance) : null;
+            return go;
         }
 
         public static Object[] FindObjectsOfTypeAll(Type type)
@@ -31,7 +26,7 @@ namespace UnityEngine
             return Engine.Objects(Engine.Roots.Concat(templates.Values), type, true);
         }
 
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 
         public static void UnloadAsset(Object assetToUnload) { }
     }

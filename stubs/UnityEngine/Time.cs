@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return Engine.Step; } }
         public static float realtimeSinceStartup { get { return (float)real; } }
         public static float timeSinceLevelLoad { get { return (float)level; } }
-        public static int frameCount { get { return frames; } }
         public static float timeScale { get; set; } = 1f;
 
         internal static void Reset()

@@ -1,10 +1,9 @@
 // Stands in for UnityEngine.Transform: hierarchy, local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
@@ -26,45 +25,29 @@ namespace UnityEngine
             set { rot = Quaternion.Euler(value); euler = value; }
         }
 
+        // Setting it keeps the world position, rotation and scale.
         public Transform parent
         {
             get { return parentT; }
-            set { SetParent(value, true); }
-        }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
-
-        public void SetParent(Transform p, bool worldPositionStays)
-        {
-            if (ReferenceEquals(p, parentT)) return;
-            bool wasLive = go.Live;
-            Vector3 pos = position, scale = lossyScale;
-            Quaternion r = rotation;
-            if (parentT is null) Engine.Unregister(go);
-            else parentT.children.Remove(this);
-            parentT = p;
-            if (!(p is null)) p.children.Add(this);
-            else if (wasLive) Engine.Register(go);
-            if (worldPositionStays)
+            set
             {
+                if (ReferenceEquals(value, parentT)) return;
+                Vector3 pos = position, scale = lossyScale;
+                Quaternion r = rotation;
+                if (parentT is null) Engine.Unregister(go);
+                else parentT.children.Remove(this);
+                parentT = value;
+                value.children.Add(this);
                 position = pos;
                 rotation = r;
-                localScale = p is null ? scale : Div(scale, p.lossyScale);
+                localScale = Div(scale, value.lossyScale);
+                Engine.Sync(go);
             }
-            Engine.Sync(go);
         }
 
         public Transform root { get { return parentT is null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public int GetSiblingIndex() { return parentT is null ? 0 : parentT.children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentT is null) return;
-            parentT.children.Remove(this);
-            parentT.children.Insert(System.Math.Max(0, System.Math.Min(index, parentT.children.Count)), this);
-        }
 
         // A path of child names separated by '/'; inactive children are found too.
         public Transform Find(string name)
@@ -80,17 +63,10 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
         public bool IsChildOf(Transform p)
         {
             for (var t = this; !(t is null); t = t.parentT) if (ReferenceEquals(t, p)) return true;
             return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (var c in children.ToArray()) c.SetParent(null, true);
         }
 
         public Vector3 lossyScale
@@ -110,15 +86,8 @@ namespace UnityEngine
             set { localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
@@ -129,17 +98,11 @@ namespace UnityEngine
             return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
         }
 
-        public void Translate(Vector3 translation) { position += TransformDirection(translation); }
+        public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = rot * Quaternion.Euler(xAngle, yAngle, zAngle); }
 
-        public void Rotate(Vector3 eulers) { localRotation = rot * Quaternion.Euler(eulers); }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
-
-        public void LookAt(Vector3 worldPosition)
+        public void LookAt(Transform target)
         {
-            var d = worldPosition - position;
+            var d = target.position - position;
             if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
         }
 
