@@ -10,6 +10,8 @@ public class BuyInfo
     private int mCurrency;
     private int mTypeItem;
     private int mItemCount;
+    private string mName;
+    private string mDesc;
 
     public BuyInfo(int id, int gid, int typeCurrency, int currency, int typeItem, int itemCount)
     {
@@ -27,6 +29,6 @@ public class BuyInfo
     public int Currency { get { return mCurrency; } }
     public int TypeItem { get { return mTypeItem; } }
     public int ItemCount { get { return mItemCount; } }
-    public string Name { get; set; }
-    public string Desc { get; set; }
+    public string Name { get { return mName; } set { mName = value; } }
+    public string Desc { get { return mDesc; } set { mDesc = value; } }
 }

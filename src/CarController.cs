@@ -248,6 +248,10 @@ public class CarController:AbstractController
 			== ((Component)carView.titleBar.panelCoinShop).gameObject.GetComponent<UIAnchor>().pixelOffset) {
 			carView.titleBar.HideAllPanels();
 		}else{
+			// A car not bought is not left as the current car.
+			if (CarInfoManager.GetCurrentCarInfo().IsLocked) {
+				CarInfoManager.ChangeCarById(GetLockedCarId());
+			}
 			carView.MoveOut();
 			// The 0.1 s delay lets MoveOut start before the scene changes. The string must match
 			// the BackInvoke method name.

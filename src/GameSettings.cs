@@ -134,6 +134,7 @@ public class GameSettings
     public static int MaxRaceLevelPassed
     {
         get { return PlayerPrefs.GetInt(MAX_RACE_LEVEL_PASSED, 0); }
+        set { PlayerPrefs.SetInt(MAX_RACE_LEVEL_PASSED, value); }
     }
 
     public static string HeroName

@@ -12,8 +12,10 @@ public static class Payment
     public static int current3rdPayID = 512;
     private static bool paying;
 
-    public static int CurrentPayWay { get; private set; }
-    public static PayAnd_Intouch PayPlugin { get; private set; }
+    private static int currentPayWay;
+    private static PayAnd_Intouch payPlugin;
+    public static int CurrentPayWay { get { return currentPayWay; } }
+    public static PayAnd_Intouch PayPlugin { get { return payPlugin; } }
 
     static Payment()
     {
@@ -22,8 +24,8 @@ public static class Payment
 
     public static void SetActivePlugin(int payWay)
     {
-        CurrentPayWay = payWay;
-        PayPlugin = payWay == PAY_INTOUCH ? new PayAnd_Intouch() : null;
+        currentPayWay = payWay;
+        payPlugin = payWay == PAY_INTOUCH ? new PayAnd_Intouch() : null;
     }
 
     public static void Pay(int buyId, Action<bool, int> onResult)

@@ -3,5 +3,7 @@
 /// </summary>
 public class ProductInfo
 {
-    public string PriceWord { get; set; }
+    private string mPriceWord;
+
+    public string PriceWord { get { return mPriceWord; } set { mPriceWord = value; } }
 }

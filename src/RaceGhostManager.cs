@@ -5,7 +5,6 @@ public class RaceGhostManager
     public static LevelInfo currentLevelInfo;
     public static EnvCameraManager envCameraManager;
     public static VehicleInfo heroVehicle;
-    public static int racerCount;
 
     /// <summary>
     /// Keeps the race's config and racers for RaceManager and opens the loading screen.
@@ -15,7 +14,6 @@ public class RaceGhostManager
         RaceManager.levelConfig = config;
         RaceManager.IsNormal = normal;
         heroVehicle = hero;
-        racerCount = count;
         Constant.SceneName2Load = "RaceScene";
         Application.LoadLevel("LoadingScene");
     }

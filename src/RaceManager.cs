@@ -27,8 +27,10 @@ public class RaceManager : MonoBehaviour
 	public static RaceManager instance;
 	public static LevelConfig levelConfig;
 
-	public static bool IsNormal { get; set; }
-	public static bool AfterGame { get; set; }
+	private static bool isNormal;
+	private static bool afterGame;
+	public static bool IsNormal { get { return isNormal; } set { isNormal = value; } }
+	public static bool AfterGame { get { return afterGame; } set { afterGame = value; } }
 
 	public WMRaceWay raceway;
 	public SoundController sound;
@@ -56,10 +58,13 @@ public class RaceManager : MonoBehaviour
 
 	private LapFont lapFont;
 
-	public RaceStatus Status { get; private set; }
-	public GameObject Resource { get; private set; }
+	private RaceStatus status;
+	private GameObject resource;
 	// Time checkpoints the hero has passed.
-	public int CheckPoints { get; private set; }
+	private int checkPoints;
+	public RaceStatus Status { get { return status; } }
+	public GameObject Resource { get { return resource; } }
+	public int CheckPoints { get { return checkPoints; } }
 
 	void Awake()
 	{
@@ -90,7 +95,7 @@ public class RaceManager : MonoBehaviour
 
 		lapFont = new LapFont(raceway);
 		lapFont.ShowLap(0);
-		Status = RaceStatus.Racing;
+		status = RaceStatus.Racing;
 	}
 
 	// Two cars a row on the grid behind the start line.
@@ -152,7 +157,9 @@ public class RaceManager : MonoBehaviour
 
 	private void EndRace(LevelMgr.EndStatus status)
 	{
-		Status = RaceStatus.Finished;
+		this.status = RaceStatus.Finished;
+		// The garage offers a recommended car the next time it opens.
+		AdController.IsOver = 1;
 		Rank();
 		racer.OnRaceStoped();
 
@@ -221,6 +228,8 @@ public class RaceManager : MonoBehaviour
 		}
 
 		level.UnlockStars = stars;
+		if (level.ChapterId < 9 && level.GID > GameSettings.MaxRaceLevelPassed)
+			GameSettings.MaxRaceLevelPassed = level.GID;
 		GameSettings.AddCountCoin(coin);
 		ArchiveInfoManager.SkillPoint += skillPoint;
 	}
@@ -294,7 +303,7 @@ public class RaceManager : MonoBehaviour
 
 	public void NextCheckPoint()
 	{
-		CheckPoints++;
+		checkPoints++;
 	}
 
 	public void Suspend()

@@ -8,8 +8,10 @@ public class RaceRegister
 	public float time;
 	public int standing;
 
-	public int TotalCrashRoadCount { get; private set; }
-	public int TotalN2OFireCount { get; private set; }
+	private int totalCrashRoadCount;
+	private int totalN2OFireCount;
+	public int TotalCrashRoadCount { get { return totalCrashRoadCount; } set { totalCrashRoadCount = value; } }
+	public int TotalN2OFireCount { get { return totalN2OFireCount; } set { totalN2OFireCount = value; } }
 
 	public RaceRegister(VehicleInfo info, int id)
 	{

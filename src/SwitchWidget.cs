@@ -8,11 +8,13 @@ public class SwitchWidget : AbstractWidget
     // How far the panel moves when it switches out.
     public Vector3 PosOffset;
 
-    public Vector3 PosIn { get; private set; }
+    private Vector3 posIn;
+
+    public Vector3 PosIn { get { return posIn; } }
 
     void Awake()
     {
-        PosIn = transform.localPosition;
+        posIn = transform.localPosition;
     }
 
     public Vector3 Pos

@@ -3,9 +3,7 @@
 /// </summary>
 public class VehicleInfo
 {
-    public bool isHero;
     public string namePlayer;
-    public string head;
     public CarInfo carInfo;
     public PaintInfo paintInfo;
     public WMCar_EngineData engineData;
@@ -16,16 +14,14 @@ public class VehicleInfo
     /// </summary>
     public VehicleInfo(bool isHero, string name, string head, CarInfo car)
     {
-        this.isHero = isHero;
         namePlayer = name;
-        this.head = head;
         carInfo = car;
         paintInfo = car.GetCurrentSelectedPaint();
         engineData = new WMCar_EngineData(car.CurrentMaxSpeed, car.CurrentRealAccele);
     }
 
-    // A computer racer: its role's name and avatar in its car.
-    public VehicleInfo(AIInfo ai) : this(false, ai.RoleInfo.Name, "Avatar_" + ai.RoleInfo.Head, ai.CarInfo)
+    // A computer racer: its role's name in its car.
+    public VehicleInfo(AIInfo ai) : this(false, ai.RoleInfo.Name, null, ai.CarInfo)
     {
         aiInfo = ai;
     }

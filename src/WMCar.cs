@@ -347,6 +347,11 @@ public class WMCar : WMH1
 		}
 	}
 	
+	protected override void OnCrashRoad()
+	{
+		register.TotalCrashRoadCount++;
+	}
+	
 	protected override void OnDriftStart ()
 	{
 		base.OnDriftStart ();
@@ -895,6 +900,7 @@ public class WMCar : WMH1
 	/// </summary>
 	public virtual void FireNitro(int nitroID)
 	{	
+		register.TotalN2OFireCount++;
 		SetEffectNitro(nitroID);
 		
 		ShowNitroEffect(true);

@@ -23,6 +23,8 @@ public class WMH1 : MonoBehaviour
 	protected bool autoDrive;
 
 	protected bool isGrounded;
+	// On the road's edge, where the car is held on the road.
+	protected bool onEdge;
 	protected float flyTime;
 	protected bool driftState;
 	// Degrees a second the body turns toward its drift angle.
@@ -128,6 +130,10 @@ public class WMH1 : MonoBehaviour
 				speed = Mathf.Clamp(speed + (throttle > 0f ? throttle * (accel + (carNitro ? nitroAccel : 0f)) : -accel) * dt, 0f, limit);
 
 			side = Mathf.Clamp(side + steer * speed * STEER_RATE * dt, 1f - edge, edge - 1f);
+			bool atEdge = Mathf.Abs(side) >= edge - 1f;
+			if (atEdge && !onEdge)
+				OnCrashRoad();
+			onEdge = atEdge;
 			distance += speed * dt;
 			Vector3 next = way.Point(distance, side);
 			velocity = (next - position) / dt;
@@ -192,6 +198,10 @@ public class WMH1 : MonoBehaviour
 			System.Array.Resize(ref wheels, wheels.Length + 1);
 			wheels[wheels.Length - 1] = new Wheel { steerColumn = comp };
 		}
+	}
+
+	protected virtual void OnCrashRoad()
+	{
 	}
 
 	protected virtual void OnDriftStart()

@@ -14,11 +14,12 @@ public class WMRaceWay : MonoBehaviour
 	public class Road
 	{
 		// On the road's right edge (in the track's own direction) and facing that direction.
-		public Transform StartPoint { get; private set; }
+		private Transform startPoint;
+		public Transform StartPoint { get { return startPoint; } }
 
 		public Road(Transform startPoint)
 		{
-			StartPoint = startPoint;
+			this.startPoint = startPoint;
 		}
 	}
 
@@ -31,13 +32,15 @@ public class WMRaceWay : MonoBehaviour
 	private Road[] roads;
 	private float radius;
 
-	public float RoadWidth { get; private set; }
-	public float RoadLength { get; private set; }
+	private float roadWidth;
+	private float roadLength;
+	public float RoadWidth { get { return roadWidth; } }
+	public float RoadLength { get { return roadLength; } }
 
 	public void Build(float length, float width, bool reverse)
 	{
-		RoadLength = length;
-		RoadWidth = width;
+		roadLength = length;
+		roadWidth = width;
 		racingReverse = reverse ? -1 : 1;
 		radius = length / (2f * Mathf.PI);
 

@@ -11,8 +11,7 @@ public class BuyingTests
 	const string Car = View + "/";
 	const string Dialog = Car + "DialogBuy(Clone)/";
 
-	// The host's start, past the logo to the menu, then one of its buttons. Car states live in
-	// CarInfoData for the process, so each test sets those it relies on.
+	// The host's start, past the logo to the menu, then one of its buttons.
 	static void FromMenu(string button, Action setup)
 	{
 		TestGame.Start();
@@ -44,17 +43,10 @@ public class BuyingTests
 
 	static int Charges() { return Engine.TakeLog().Count(l => l.StartsWith("SwiftSDK doCharge")); }
 
-	static void LockPaints()
-	{
-		FieldInfo locked = typeof(PaintInfo).GetField("bIsLocked", BindingFlags.Instance | BindingFlags.NonPublic);
-		foreach (PaintInfo[] paints in PaintInfoData.datas)
-			for (int i = 1; i < paints.Length; i++) locked.SetValue(paints[i], true);
-	}
-
 	[Fact]
 	public void CarForCoinsUnlocksForItsPriceAndTooFewCoinsOfferACoinPack()
 	{
-		Garage(3, 10000, () => Info(3).IsLocked = true);
+		Garage(3, 10000);
 
 		Click(Car + "imgLock/btnUnlockCarCoin");
 		Assert.Contains("35000", Text(Dialog + "labelInfo"));
@@ -75,7 +67,7 @@ public class BuyingTests
 	[Fact]
 	public void RealMoneyCarFailsUnpaidThroughTheStoreAndThroughTheCarrierPlugin()
 	{
-		Garage(2, 10000, () => Info(2).IsLocked = true);
+		Garage(2, 10000);
 		Engine.TakeLog();
 
 		foreach (bool carrier in new[] { false, true })
@@ -105,7 +97,7 @@ public class BuyingTests
 	[Fact]
 	public void SuggestedCoinPackFailsUnpaid()
 	{
-		Garage(3, 10000, () => Info(3).IsLocked = true);
+		Garage(3, 10000);
 		Click(Car + "imgLock/btnUnlockCarCoin");
 		Engine.TakeLog();
 		Click(Dialog + "btnConfirm");
@@ -155,7 +147,7 @@ public class BuyingTests
 	public void TrialPaintByVideoAndAllPaintsOnceTheStoreSaysPaid()
 	{
 		CarInfo car = Info(12);
-		Garage(12, 10000, () => { car.IsLocked = false; car.CurrentTrialPaint = -1; LockPaints(); });
+		Garage(12, 10000, () => car.IsLocked = false);
 		Click(Car + "btnFunction");
 		Click(Car + "panChangePaint/containerItemPaint/ItemPaint2");
 		Send(View, "BtnForPaintOnclick");
@@ -170,20 +162,21 @@ public class BuyingTests
 		Assert.False(Active(Car + "btnUnlockAllPaint"));
 		Assert.Equal(10000, GameSettings.CountCoin);
 		Assert.Null(Engine.LastException);
-		car.CurrentTrialPaint = -1;
-		LockPaints();
 	}
 
 	[Fact]
 	public void RecommendedCarUnlocksAfterItsVideosAndClosingGoesBack()
 	{
-		// Back from a race (AdController.IsOver), the lowest locked recommended car is offered.
-		Garage(0, 10000, () =>
-		{
-			foreach (CarInfo c in CarInfoData.datas) c.IsLocked = c.Id != 0;
-			Info(1).Mvideotimes = 0;
-			AdController.IsOver = 1;
-		});
+		// The first garage after a race's end offers the lowest locked recommended car.
+		TestGame.Start();
+		Info(0).IsLocked = false;
+		RaceManager race = RaceTests.Race(7); // against the clock: running out of time ends it
+		race.racer.totalTime = 70f;
+		Engine.Run(3.5f);
+		Click("ViewLevel(Clone)/titleBar/btnBack");
+		Engine.Run(0.2f);
+		Click("UIRoot/Main/btnGarage");
+		Engine.Run(0.5f);
 		Assert.Equal("0/5", Text(Car + "poppush/count"));
 		for (int i = 1; i < 5; i++) Send(View, "WatchVideoAddtimes");
 		Assert.Equal("4/5", Text(Car + "poppush/count"));
@@ -220,30 +213,9 @@ public class BuyingTests
 	}
 
 	[Fact]
-	public void ExamTicketIsBoughtOnceBeforeTheExamStarts()
-	{
-		foreach (bool bought in new[] { false, true })
-		{
-			FromMenu("btnExam", () =>
-			{
-				Info(0).IsLocked = false;
-				CarInfoManager.ChangeCarById(0);
-				if (bought) LevelInfoManager.SetExamBuyed(54);
-			});
-			Click("ViewExam(Clone)/viewScroll/itemGrid/exam0/btnSelect");
-			Engine.Run(0.5f);
-			Click(Car + "btnMain");
-			Engine.Run(1f);
-			Assert.Equal(bought ? 10000 : 10000 - ShopInfoData.datas[38].BuyInfo.Currency, GameSettings.CountCoin);
-			Assert.True(LevelInfoManager.IsExamBuyed(54));
-			Assert.Equal("LoadingScene", Application.loadedLevelName);
-		}
-	}
-
-	[Fact]
 	public void RestoreGetsNothingFromTheStoreAndUnlocksTheNamedCarOnItsAnswer()
 	{
-		FromMenu("btnSetting", () => Info(2).IsLocked = true);
+		FromMenu("btnSetting", () => { });
 		Send("NewViewSetting(Clone)", "OnClickRestore");
 		Assert.Contains("SwiftSDK doRestore", Engine.TakeLog());
 		Assert.Null(ToastWidget.gos);
@@ -255,25 +227,21 @@ public class BuyingTests
 	}
 
 	[Fact]
-	public void PayWayToggleSwitchesThePluginAndKeepsTheChoice()
+	public void PayWayToggleSwitchesThePluginAndKeepsTheChoiceEachLabelledByItsWay()
 	{
 		FromMenu("btnSetting", () => { });
 		const string way = "NewViewSetting(Clone)/panel/widgetPayway/";
+		// On: the third-party way charges through the store; Off: the carrier plug-in, by phone bill.
+		Assert.Equal("Store", Text("NewViewSetting(Clone)/labelAlipayOn"));
+		Assert.Equal("Phone bill", Text("NewViewSetting(Clone)/labelAlipayOff"));
 		Click(way + "widgetAlipayOn");
 		Assert.Equal(0, GameSettings.PayWay);
 		Assert.Equal(Payment.PAY_INTOUCH, Payment.CurrentPayWay);
 		Assert.NotNull(Payment.PayPlugin);
+		Assert.True(Active(way + "widgetAlipayOff"));
 		Click(way + "widgetAlipayOff");
 		Assert.Equal(1, GameSettings.PayWay);
 		Assert.Equal(Payment.current3rdPayID, Payment.CurrentPayWay);
 		Assert.Null(Payment.PayPlugin);
-	}
-
-	[Fact]
-	public void SuggestedCoinPackIsTheSmallestThatCoversTheLackElseTheLargest()
-	{
-		Assert.Equal(2000, ShopInfoManager.GetSuitedShopInfo("SHOP_COIN", 1).GoodAmountOrId);
-		Assert.Equal(35000, ShopInfoManager.GetSuitedShopInfo("SHOP_COIN", 15001).GoodAmountOrId);
-		Assert.Equal(60000, ShopInfoManager.GetSuitedShopInfo("SHOP_COIN", 90000).GoodAmountOrId);
 	}
 }

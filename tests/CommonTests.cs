@@ -126,7 +126,6 @@ public class CommonTests
 		Click(Car + "btnFunction");
 		Assert.Equal("Paint1", CarPaint());
 		Assert.Equal(1, Current.GetCurrentSelectedPaintIndex());
-		Current.CurrentTrialPaint = -1;
 		Assert.Null(Engine.LastException);
 	}
 
@@ -165,22 +164,17 @@ public class CommonTests
 	}
 
 	[Fact]
-	public void LevelsUnlockInTurnAndBackReturnsToTheScreenBefore()
+	public void GarageNextOpensTheLevelsWhoseBackReturnsToTheScreenBefore()
 	{
-		Assert.False(LevelInfoManager.IsLevelLocked(0, 0));
-		Assert.True(LevelInfoManager.IsLevelLocked(8, 48));
-		LevelInfoData.datas[47].UnlockStars = 1;
-		Assert.False(LevelInfoManager.IsLevelLocked(8, 48));
-		Assert.True(LevelInfoManager.IsLevelLocked(8, 53));
-
 		// Menu, garage, its next button to the levels; Back there returns to the garage.
 		FromMenu("btnGarage", () => CarInfoManager.GetCarInfoById(0).IsLocked = false);
 		Assert.Equal("BtnNext", Sprite(Car + "btnMain/imgFG"));
 		Click(Car + "btnMain");
 		Engine.Run(0.5f);
 		Assert.False(Active(Car));
-		Assert.False(Active(Level + "viewScroll/itemGrid/chapter8/level0/imgLock"));
-		Assert.True(Active(Level + "viewScroll/itemGrid/chapter8/level1/imgLock"));
+		// A new player has the first level open, the next one locked.
+		Assert.False(Active(Level + "viewScroll/itemGrid/chapter0/level0/imgLock"));
+		Assert.True(Active(Level + "viewScroll/itemGrid/chapter0/level1/imgLock"));
 		Click(Level + "titleBar/btnBack");
 		Engine.Run(0.2f);
 		Assert.True(Active("ViewCar(Clone)"));
@@ -191,7 +185,29 @@ public class CommonTests
 		Engine.Run(0.2f);
 		Assert.Equal("MainScene", Application.loadedLevelName);
 		Assert.Null(Engine.LastException);
-		CarInfoManager.GetCarInfoById(0).IsLocked = true;
+	}
+
+	[Fact]
+	public void LeavingTheGarageOnACarNotBoughtPutsBackTheTopmostUnlockedCar()
+	{
+		FromMenu("btnGarage", () => CarInfoManager.GetCarInfoById(3).IsLocked = false);
+		Click(Car + "btnPrev");
+		Assert.Equal("Shelby", Text(Car + "labelCarName"));
+		Click(Car + "titleBar/btnBack");
+		Engine.Run(0.2f);
+		Click("UIRoot/Main/btnOffline");
+		Engine.Run(0.5f);
+		Click(Level + "viewScroll/itemGrid/chapter0/level0");
+		Engine.Run(0.5f);
+		Assert.Equal(CarInfoManager.GetCarInfoById(3).CarName, Text("Loading/panelWidgetInfo/labelCarName"));
+
+		// An unlocked car stays.
+		FromMenu("btnGarage", () => { CarInfoManager.GetCarInfoById(3).IsLocked = false; CarInfoManager.GetCarInfoById(15).IsLocked = false; });
+		Click(Car + "btnPrev");
+		Click(Car + "titleBar/btnBack");
+		Engine.Run(0.2f);
+		Assert.Equal(15, CarInfoManager.CurrentCarId());
+		Assert.Null(Engine.LastException);
 	}
 
 	[Fact]
@@ -228,7 +244,7 @@ public class CommonTests
 		Assert.Equal(54, RaceGhostManager.currentLevelInfo.Id);
 
 		// Bought once: the next start does not pay.
-		FromMenu("btnExam", () => GameSettings.IndexExamPage = 0);
+		FromMenu("btnExam", () => { GameSettings.IndexExamPage = 0; CarInfoManager.GetCarInfoById(0).IsLocked = false; });
 		PlayerPrefs.SetInt("Exam_Buyed54", 1);
 		Click(Exam + "viewScroll/itemGrid/exam0/btnSelect");
 		Click(Car + "btnMain");
@@ -236,7 +252,6 @@ public class CommonTests
 		Assert.Equal(10000, GameSettings.CountCoin);
 		Assert.Equal(54, RaceGhostManager.currentLevelInfo.Id);
 		Assert.Null(Engine.LastException);
-		CarInfoManager.GetCarInfoById(0).IsLocked = true;
 	}
 
 	[Fact]
@@ -272,6 +287,5 @@ public class CommonTests
 		Assert.Null(RaceGhostManager.currentLevelInfo);
 		Assert.Equal(3, CarInfoManager.CurrentCarId());
 		Assert.Null(Engine.LastException);
-		CarInfoManager.GetCarInfoById(6).IsLocked = true;
 	}
 }

@@ -77,14 +77,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void BeforeTheDeadlineTheMenuIsWiredAndStays()
+	public void MenuIsWiredAndStaysBeforeTheDeadlineAndQuitsAfterIt()
 	{
 		MainView view = MenuNoSignIn();
-		Assert.False(Constant.IsDeadTime());
-		Assert.NotNull(view.delQuit);
-		Assert.NotNull(view.delSetting);
-		Assert.NotNull(view.drawerAvatar.delupdate);
-		Assert.False(Engine.QuitRequested);
+		bool dead = Constant.IsDeadTime();
+		Assert.Equal(dead, view.delQuit == null);
+		Assert.Equal(dead, view.delSetting == null);
+		Assert.Equal(dead, view.drawerAvatar.delupdate == null);
+		Assert.Equal(dead, Engine.QuitRequested);
 	}
 
 	[Fact]
@@ -173,10 +173,6 @@ public class MenuTests
 		Assert.Equal(1, GameSettings.ControlWay);
 		Click(p + "widgetSight/widgetFirstSightOn");
 		Assert.Equal(1, GameSettings.DriveView);
-		GameObject payOn = Engine.Find(p + "widgetPayway/widgetAlipayOn");
-		payOn.GetComponent<UIEventListener>().onClick(payOn);
-		Assert.Equal(0, GameSettings.PayWay);
-		Assert.True(Engine.Find(p + "widgetPayway/widgetAlipayOff").activeSelf);
 
 		Engine.Find("NewViewSetting(Clone)").SendMessage("OnClickRestore");
 		Assert.NotNull(Engine.Find(p + "Loaddata(Clone)"));

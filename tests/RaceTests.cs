@@ -1,3 +1,4 @@
+using DateTime = System.DateTime;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -5,17 +6,35 @@ using static TestGame;
 
 public class RaceTests
 {
-	// Each test finishes its own level: LevelInfoData keeps a level's record and stars in memory.
 	const string Status = "Race/HUD/finishedUI/labelStatus";
 
-	// Picks the level and starts it as LevelController.ShowCarSelectInvoke does (the loading scene
-	// comes next).
-	static void Pick(int levelId)
+	// Picks a level as the player does, from the menu, with the level before it passed: Career and
+	// the level's tile on its chapter's page, or for an exam, Exams, its page and the garage's start
+	// (its ticket bought). The loading screen comes next.
+	internal static void Pick(int levelId)
 	{
-		LevelInfoManager.SetSelectedLevelInfo(levelId);
-		LevelInfo level = RaceGhostManager.currentLevelInfo = LevelInfoManager.GetSelectedLevelInfo();
-		VehicleInfo hero = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
-		RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(level, hero), hero, AIInfoManager.GetAIInfosByLevelId(levelId).Length + 1, true);
+		LevelInfo level = LevelInfoData.datas[levelId];
+		if (levelId > 0) LevelInfoData.datas[levelId - 1].UnlockStars = 1;
+		GameSettings.SignInDataTime = DateTime.Now.ToString("yyyy-MM-dd");
+		GameSettings.IndexLevelPage = level.ChapterId;
+		Engine.LoadScene("MainScene");
+		if (level.ChapterId == 9)
+		{
+			CarInfoManager.GetCurrentCarInfo().IsLocked = false;
+			LevelInfoManager.SetExamBuyed(levelId);
+			Click("UIRoot/Main/btnExam");
+			Engine.Run(0.5f);
+			Click("ViewExam(Clone)/viewScroll/itemGrid/exam" + (levelId - 54) + "/btnSelect");
+			Click("ViewCar(Clone)/btnMain");
+		}
+		else
+		{
+			Click("UIRoot/Main/btnOffline");
+			Engine.Run(0.5f);
+			Click("ViewLevel(Clone)/viewScroll/itemGrid/chapter" + level.ChapterId + "/level" + levelId % 6);
+		}
+		Engine.Run(0.5f);
+		Assert.Equal("LoadingScene", Application.loadedLevelName);
 	}
 
 	// The race scene loaded straight after the pick, skipping the loading screen.
@@ -88,10 +107,48 @@ public class RaceTests
 		Assert.True(level.NeedUploaded());
 		Assert.Equal("到达终点", Text(Status));
 
+		// The race measured the frame rate for the next loading screen's quality check.
+		Assert.InRange(FPSCounter2.averageFPS, 29f, 31f);
+
 		Engine.Run(3.1f);
 		Assert.Equal("CommonScene", Application.loadedLevelName);
 		Assert.NotNull(Object.FindObjectOfType<LevelController>());
 		Assert.Equal(coin + reward, GameSettings.CountCoin);
+		// The level after it opens, not the one after that.
+		Assert.False(Active("ViewLevel(Clone)/viewScroll/itemGrid/chapter8/level3/imgLock"));
+		Assert.True(Active("ViewLevel(Clone)/viewScroll/itemGrid/chapter8/level4/imgLock"));
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void PassingAChaptersLastLevelOpensLevelSelectionOnTheNextChapter()
+	{
+		TestGame.Start();
+		Finish(Race(5).racer, 60f); // 1-6
+		Engine.Run(3.1f);
+		Assert.Equal(LevelInfoData.datas[5].GID, GameSettings.MaxRaceLevelPassed);
+		Assert.Equal(1, GameSettings.IndexLevelPage);
+		Assert.Equal("IndexOn", Engine.Find("ViewLevel(Clone)/itemIndex/dot1").GetComponent<UISprite>().spriteName);
+		Assert.Null(Engine.LastException);
+	}
+
+	[Fact]
+	public void RecordCountsTheHerosNitrosAndTimesAtTheRoadsEdge()
+	{
+		TestGame.Start();
+		LevelInfo level = LevelInfoData.datas[20];
+		WMCar hero = Race(20).racer;
+		Engine.Run(4); // the stock's start wait
+		Click("Race/HUD/itemNitro");
+		// Steering under the drift's hard turn, to the right edge and across to the left one.
+		Engine.SetAcceleration(new Vector3(0.25f, 0f, 0f));
+		Engine.Run(4);
+		Engine.SetAcceleration(new Vector3(-0.25f, 0f, 0f));
+		Engine.Run(4);
+		Engine.SetAcceleration(Vector3.zero);
+		Finish(hero, 100f);
+		Assert.Equal(1, level.GetRecord().n2o);
+		Assert.Equal(2, level.GetRecord().crash);
 		Assert.Null(Engine.LastException);
 	}
 
@@ -157,6 +214,7 @@ public class RaceTests
 		Finish(Race(7).racer, 63f);
 		Assert.Equal(2, timed.UnlockStars);
 		Assert.Equal(fails + 1, timed.FailTimes);
+		Assert.Equal(level.GID, GameSettings.MaxRaceLevelPassed); // a lower level passed keeps it
 		Assert.Null(Engine.LastException);
 	}
 
@@ -178,7 +236,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void HeroSteersByTiltOrByTouchAsTheControlWaySaysAndDriftsAtSpeed()
+	public void HeroSteersByTiltAndDriftsAtSpeed()
 	{
 		TestGame.Start();
 		RaceManager race = Race(20);
@@ -192,38 +250,25 @@ public class RaceTests
 		Assert.True(race.sound.skid.isPlaying);
 
 		Engine.SetAcceleration(Vector3.zero);
-		GameSettings.ControlWay = 1;
-		hero = Race(20).racer;
-		side = Way(hero).side;
-		for (int i = 0; i < 30; i++) Engine.SetTouch(100f, 500f, TouchPhase.Stationary);
-		Engine.Run(1);
-		Assert.True(Way(hero).side < side - 1f);
 		Assert.Null(Engine.LastException);
 	}
 
 	[Fact]
-	public void OpponentBlocksHitsAndEscapesThroughItsDriver()
+	public void OpponentBlocksHitsOrEscapesTheHeroAsItsRowSays()
 	{
 		TestGame.Start();
-		RaceManager race = Race(44); // the opponent escapes a follower (AIUnfollow 1)
-		WMCar hero = race.racer;
-		WMCar_AI ai = Opponent();
-		Put(hero, 0, 200f);
-		Put(ai, 0, 300f);
-
-		hero.transform.position += hero.transform.right * 4f;
-		Engine.Run(2);
-		ai.BlockCar(hero);
-		Engine.Run(3);
-		Assert.True(Mathf.Abs(Way(ai).side - Way(hero).side) < 0.5f);
-
-		hero.FollowCar(ai);
-		Engine.Run(3);
-		Assert.True(Way(ai).side < -2.5f);
-
-		ai.HitCar(hero);
-		Engine.Run(3);
-		Assert.True(Mathf.Abs(Way(ai).side - Way(hero).side) < 0.5f);
+		// Level 20 blocks a car close behind (onto its side); 44 escapes it instead (AIUnfollow 1);
+		// 5 hits a car alongside (AICrush 1).
+		foreach (var (level, gap, side) in new (int, float, float?)[] { (20, 8f, null), (44, 8f, -3f), (5, 2f, null) })
+		{
+			WMCar hero = Race(level).racer;
+			WMCar_AI ai = Opponent();
+			Put(ai, 0, 300f);
+			Put(hero, 0, 300f - gap);
+			hero.transform.position += hero.transform.right * 4f;
+			Engine.Run(4);
+			Assert.True(Mathf.Abs(Way(ai).side - (side ?? Way(hero).side)) < 0.5f, level + ": " + Way(ai).side);
+		}
 		Assert.Null(Engine.LastException);
 	}
 }

@@ -1,20 +1,12 @@
-// Stands in for Unity's Android bridge: records the calls made through it and returns nothing.
-using System.Collections.Generic;
-
+// Stands in for Unity's Android bridge: takes the calls made through it and returns nothing.
 namespace UnityEngine
 {
     public class AndroidJavaObject { }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public static readonly List<string> Calls = new List<string>();
-        readonly string className;
+        public AndroidJavaClass(string className) { }
 
-        public AndroidJavaClass(string className) { this.className = className; }
-
-        public void CallStatic(string method, params object[] args)
-        {
-            Calls.Add(className + "." + method + "(" + string.Join(", ", args) + ")");
-        }
+        public void CallStatic(string method, params object[] args) { }
     }
 }

@@ -89,6 +89,7 @@ namespace UnityEngine
                     if (Run(b, "Start") is IEnumerator routine) b.StartCoroutine(routine);
                 }
             }
+            Time.real += Step / 2;
             if (Time.timeScale > 0f) Phase("FixedUpdate");
             Triggers.Run();
             Phase("Update");

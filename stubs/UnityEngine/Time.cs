@@ -1,4 +1,5 @@
-// Stands in for UnityEngine.Time: simulated time advanced by the frame loop in fixed steps.
+// Stands in for UnityEngine.Time: simulated time advanced by the frame loop in fixed steps; real time
+// also passes within a frame: half a step between the Start calls and the updates.
 namespace UnityEngine
 {
     public static class Time
@@ -24,7 +25,7 @@ namespace UnityEngine
         {
             now += deltaTime;
             level += deltaTime;
-            real += Engine.Step;
+            real += Engine.Step / 2;
             frames++;
         }
     }
