@@ -201,12 +201,14 @@ public class CommonTests
 		Engine.Run(0.5f);
 		Assert.Equal(CarInfoManager.GetCarInfoById(3).CarName, Text("Loading/panelWidgetInfo/labelCarName"));
 
-		// An unlocked car stays.
+		// An unlocked car stays, though a higher one is unlocked too.
 		FromMenu("btnGarage", () => { CarInfoManager.GetCarInfoById(3).IsLocked = false; CarInfoManager.GetCarInfoById(15).IsLocked = false; });
-		Click(Car + "btnPrev");
+		Click(Car + "btnNext");
+		Click(Car + "btnNext");
+		Click(Car + "btnNext");
 		Click(Car + "titleBar/btnBack");
 		Engine.Run(0.2f);
-		Assert.Equal(15, CarInfoManager.CurrentCarId());
+		Assert.Equal(3, CarInfoManager.CurrentCarId());
 		Assert.Null(Engine.LastException);
 	}
 
