@@ -53,6 +53,8 @@ public class Adunion4Unity {
     /// </summary>
     public void AdandPayInit()
     {
+        mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+        mActivity = new AndroidJavaClass(UnityPlayerName).GetStatic<AndroidJavaObject>("currentActivity");
     }
 
 	/// <summary>

@@ -1037,8 +1037,8 @@ info.UpgradeInfos[info.UpgradeInfos.Length-1].Accele.ToString();
 
     /// <summary>
     /// After the video, the stored upgrade is granted through the success callback and the car is
-    /// flagged with IsfreeUpgrade = 1. OnclickCloseBtn then calls the fail callback too if one is
-    /// still set, because mdelAfterFail is not cleared on success.
+    /// flagged with IsfreeUpgrade = 1. The fail callback is cleared first, so closing the panel
+    /// does not call it.
     /// </summary>
     public void OnclickyesBtn()
     {
@@ -1049,6 +1049,7 @@ info.UpgradeInfos[info.UpgradeInfos.Length-1].Accele.ToString();
                 mdelAfterSuccess(BuyInfoModel.GetItem(mbuyInfo));
             }
             CarInfoManager.GetCurrentCarInfo().IsfreeUpgrade = 1;
+            mdelAfterFail = null;
             OnclickCloseBtn();
         });
     }

@@ -53,8 +53,8 @@ public class LabelButtonWidget : ImageButtonWidget
         base.Disabled(changeColor);
         if (changeColor)
         {
-            // Calling Disabled twice saves the grey as the color to restore.
-            this.labelColor = label.color;
+            // A label already greyed keeps the color saved before it.
+            if (label.color != new Color(0.6f, 0.6f, 0.6f)) this.labelColor = label.color;
             this.label.color = new Color(0.6f, 0.6f, 0.6f);
         }
     }

@@ -671,7 +671,7 @@ public class LevelInfo
         myRecord.cid = GetProperty(PROPERTY_CARID);
         if (myRecord.cid == 0) myRecord.cid = null;
         // Time is sent in hundredths of a second: 63.456 rounds to 63.46 and becomes 6346.
-        myRecord.t = (int)(System.Math.Round(RecordTime, 2) * 100);
+        myRecord.t = (int)System.Math.Round(System.Math.Round(RecordTime, 2) * 100);
         myRecord.n2o = GetProperty(PROPERTY_N2OCOUNT);
         myRecord.crash = GetProperty(PROPERTY_CRASHCOUNT);
 
@@ -704,7 +704,8 @@ public class LevelInfo
         // Keyed by record.levelId, which is the level's GID, matching GetProperty.
         if (response.raceId.HasValue)
             SetProperty(PROPERTY_RECORDID, record.levelId.Value, response.raceId.Value);
-        SetProperty(PROPERTY_STATUS, record.levelId.Value, response.status.Value);
+        if (response.status.HasValue)
+            SetProperty(PROPERTY_STATUS, record.levelId.Value, response.status.Value);
 
         if (response.status.HasValue && response.status.Value <= 0)
             SetProperty(PROPERTY_UPLOAD, record.levelId.Value, 0);

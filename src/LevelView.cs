@@ -208,16 +208,16 @@ public class LevelView : AbstractView
         {
             float itemCenterX = itemChapterList[i].transform.localPosition.x;
 
-            // Truncated to whole pages; with nine chapters the half-count is 4, so a page four or
-            // more pages to one side is moved to the other end, keeping the carousel wrapping both
+            // Truncated to whole pages; with nine chapters the half-count is 4, so a page more than
+            // four pages to one side is moved to the other end, keeping the carousel wrapping both
             // ways.
             int distance = (int)((viewCenterX - itemCenterX) / (1920 * Constant.ratioWidth));
 
-            if (distance >= LevelInfoManager.GetGameChapters().Count / 2) //横向左移一个章节地图
+            if (distance > LevelInfoManager.GetGameChapters().Count / 2) //横向左移一个章节地图
             {
                 itemChapterList[i].transform.localPosition += new Vector3(1920 * LevelInfoManager.GetGameChapters().Count * Constant.ratioWidth, 0, 0);
             }
-            else if (distance <= -LevelInfoManager.GetGameChapters().Count / 2) //横向右移一个章节地图
+            else if (distance < -LevelInfoManager.GetGameChapters().Count / 2) //横向右移一个章节地图
             {
                 itemChapterList[i].transform.localPosition -= new Vector3(1920 * LevelInfoManager.GetGameChapters().Count * Constant.ratioWidth, 0, 0);
             }

@@ -347,10 +347,11 @@ public class LoadingView : AbstractView
 		{
 			this.countdown	-= Time.deltaTime;
 			
-			// When the countdown reaches zero, the continue handler is invoked as if tapped. It
+			// When the countdown reaches zero, the continue handler is invoked once as if tapped. It
 			// must have been assigned by RefreshProgress first.
 			if (this.countdown <= 0)
 			{
+				this.waitForCountdown	= false;
 				UIEventListener.Get(this.container).onClick(null);
 			}
 			else

@@ -296,10 +296,10 @@ public class WMCar : WMH1
 		// OnLapChanged is the only place that advances currentLap and finishes the race.
 		wayKnow.SetLapChangedCallback(OnLapChanged);
 	
-		if (autoDrive)
+		if (autoDrive || !RaceManager.IsNormal)
 		{
 			// Trails can only be built after CreateVisualObjects, whose component setup filled
-			// blackTrail.
+			// blackTrail for these same cars.
 			SetTrailRenderer();
 		}
 	}

@@ -116,8 +116,11 @@ public class BuyingTests
 
 		Click(Car + "btnUpgrade");
 		Assert.True(Active(Car + "FreeUpgradepanel"));
+		bool failed = false;
+		CarView.SetUpgrade(car.UpgradeInfos[level + 1].UpgradeBuyInfo, car.UpgradeImmediately, o => failed = true);
 		Send(View, "OnclickyesBtn");
 		Assert.False(Active(Car + "FreeUpgradepanel"));
+		Assert.False(failed);
 		Assert.Equal(level + 1, car.CurrentMaxSpeedLevel);
 		Assert.Equal(level + 1, car.CurrentAcceleLevel);
 		Assert.Equal(1, car.IsfreeUpgrade);

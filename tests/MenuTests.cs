@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Saga.SDK;
+using Saga.SDK.Model;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -237,6 +238,8 @@ public class MenuTests
 		Assert.Equal(level.GID, OnlineService.Records.Single().levelId);
 		Assert.False(level.NeedUploaded());
 		Assert.True(view.btnOnline.gameObject.activeSelf);
+		LevelInfo.UploadSuccess(level.GetRecord(), new ResponseRecordUpdate { raceId = 9 });
+		Assert.Equal(9, level.GetRecord().id);
 
 		OnlineService.AddBlack(0);
 		PlayerPrefs.SetInt("LV_Upload" + level.GID, 1);

@@ -152,8 +152,13 @@ public class RaceStartTests
 		Assert.Equal(nitros, GameSettings.CountN2O);
 		Assert.Null(Engine.Find(L + "DialogCommon(Clone)"));
 		Assert.True(QualityManager.IsFastest());
+		UIEventListener container = UIEventListener.Get(Engine.Find(L + "container"));
+		UIEventListener.VoidDelegate toContinue = container.onClick;
+		int continued = 0;
+		container.onClick = o => { continued++; toContinue(o); };
 
 		Engine.Run(10);
+		Assert.Equal(1, continued);
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 		Assert.Null(Engine.LastException);
 		Engine.Run(1.4f);

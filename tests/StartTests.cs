@@ -13,6 +13,7 @@ public class StartTests
 		Assert.Equal(17, BuyInfoModel.goods.Count);
 		Assert.Equal("cdl0015", BuyInfoModel.goods[52]);
 		Assert.Contains("+++AdVedioCallBack Awake: ", Engine.TakeLog());
+		Adunion4Unity.Instance.ShowVideoAd("menu");
 
 		Engine.LoadScene("Logo");
 		Assert.NotNull(GameObject.Find("AdVedioCallBack").GetComponent<AdVedioCallBack>());

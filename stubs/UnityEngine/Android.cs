@@ -1,7 +1,10 @@
 // Stands in for Unity's Android bridge: takes the calls made through it and returns nothing.
 namespace UnityEngine
 {
-    public class AndroidJavaObject { }
+    public class AndroidJavaObject
+    {
+        public T GetStatic<T>(string field) { return default(T); }
+    }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
